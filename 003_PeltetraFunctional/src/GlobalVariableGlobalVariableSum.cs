@@ -1,0 +1,30 @@
+using System;
+using Peltetra.Core;
+
+namespace Peltetra.Functional {
+
+	[Serializable]
+	[System.CLSCompliant(true)]
+	public sealed class GlobalVariableGlobalVariableSum : IFunction {
+
+		readonly int _globalVariableIndex;
+		readonly int _otherGlobalVariableIndex;
+		readonly float[] _globalVariables;
+
+		public GlobalVariableGlobalVariableSum(int globalVariableIndex, int otherGlobalVariableIndex, float[] globalVariables) {
+			_globalVariableIndex = globalVariableIndex;
+			_otherGlobalVariableIndex = otherGlobalVariableIndex;
+			_globalVariables = globalVariables;
+		}
+
+		public float GetResultIn(State state) {
+			return _globalVariables[_globalVariableIndex] + _globalVariables[_otherGlobalVariableIndex];
+		}
+
+		public override string ToString() {
+			return "gv" + _globalVariableIndex + " + gv" + _otherGlobalVariableIndex;
+		}
+
+	}
+
+}

@@ -1,0 +1,29 @@
+using System;
+using Peltetra.Core;
+
+namespace Peltetra.Functional
+{
+    [Serializable]
+    [CLSCompliant(true)]
+    public sealed class VariableConstantInequality : ICondition
+    {
+        private readonly int _variableIndex;
+        private readonly float _constantValue;
+
+        public VariableConstantInequality(int variableIndex, float constantValue)
+        {
+            _variableIndex = variableIndex;
+            _constantValue = constantValue;
+        }
+
+        public bool IsTrueIn(State state)
+        {
+            return state.Variables[_variableIndex] != _constantValue;
+        }
+
+        public override string ToString()
+        {
+            return "v" + _variableIndex + " != " + _constantValue;
+        }
+    }
+}

@@ -1,0 +1,38 @@
+/*
+ * Condition that holds when another function's result for the passed state is strictly positive.
+ * It prints the function's own text in parentheses, like "0 < (v2 - v5)".
+ */
+using System;
+using Peltetra.Core;
+
+namespace Peltetra.Functional {
+
+    [Serializable]
+    [CLSCompliant(true)]
+    public sealed class ZeroResultInferiority : ICondition {
+
+        private readonly IFunction _function;
+
+        public ZeroResultInferiority(IFunction function) {
+            _function = function;
+        }
+
+        #region ICondition Members
+
+        public Boolean IsTrueIn(State state) {
+            // The wrapped function is evaluated on every check and its result is never cached.
+            return 0f < _function.GetResultIn(state);
+        }
+
+        #endregion
+        #region Object Members
+
+        public override String ToString() {
+            return "0 < (" + _function.ToString() + ")";
+        }
+
+        #endregion
+
+    }
+
+}

@@ -1,0 +1,38 @@
+/*
+ * Condition that holds when one state variable, chosen by index, is zero or positive. It is
+ * written with zero on the left and prints like "0 <= v3".
+ */
+using System;
+using Peltetra.Core;
+
+namespace Peltetra.Functional {
+
+    [Serializable]
+    [CLSCompliant(true)]
+    public sealed class ZeroVariableNonSuperiority : ICondition {
+
+        private readonly Int32 _variableIndex;
+
+        public ZeroVariableNonSuperiority(Int32 variableIndex) {
+            _variableIndex = variableIndex;
+        }
+
+        #region ICondition Members
+
+        public Boolean IsTrueIn(State state) {
+            // This is equivalent to "v3 >= 0": zero passes and -0.5 fails.
+            return 0f <= state.Variables[_variableIndex];
+        }
+
+        #endregion
+        #region Object Members
+
+        public override String ToString() {
+            return "0 <= v" + _variableIndex;
+        }
+
+        #endregion
+
+    }
+
+}

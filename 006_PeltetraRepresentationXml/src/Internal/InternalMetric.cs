@@ -1,0 +1,34 @@
+namespace Peltetra.Representation.Xml.Internal
+{
+  using System;
+  using System.Xml.Serialization;
+
+  /// <summary>
+  /// Internal representation of metric V1.1
+  /// </summary>
+  [Serializable]
+  [CLSCompliant(true)]
+  [XmlType(TypeName = "metric")]
+  public class InternalMetric
+  {
+    /// <summary>
+    /// Metric type
+    /// </summary>
+    [XmlAttribute(AttributeName = "type", Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    public InternalMetricType Type;
+
+    /// <summary>
+    /// Metric operand
+    /// </summary>
+    [XmlElement(Type = typeof(InternalOperand), ElementName = "target", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    public InternalOperand Target;
+
+    /// <summary>
+    /// Default constructor
+    /// </summary>
+    public InternalMetric()
+    {
+      Target = new InternalOperand();
+    }
+  }
+}

@@ -1,0 +1,20 @@
+namespace Peltetra.Representation.Xml.Internal
+{
+  using System;
+  using System.Xml.Serialization;
+
+  /// <summary>
+  /// Internal representation of named element V1.1
+  /// </summary>
+  [Serializable]
+  [XmlType(TypeName = "named")]
+  [CLSCompliant(true)]
+  public class InternalNamed
+  {
+    /// <summary>
+    /// Element name
+    /// </summary>
+    [XmlAttribute(AttributeName = "name", Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = "string")]
+    public string Name;
+  }
+}

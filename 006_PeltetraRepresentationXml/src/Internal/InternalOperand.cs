@@ -1,0 +1,47 @@
+namespace Peltetra.Representation.Xml.Internal
+{
+  using System;
+  using System.Xml.Serialization;
+
+  /// <summary>
+  /// Internal representation of operand V1.1
+  /// </summary>
+  [Serializable]
+  [CLSCompliant(true)]
+  [XmlType(TypeName = "operand")]
+  public class InternalOperand
+  {
+    /// <summary>
+    /// Variable operand, or null
+    /// </summary>
+    [XmlElement(Type = typeof(InternalNamed), ElementName = "variable", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    public InternalNamed Variable;
+
+    /// <summary>
+    /// Constant operand, op null
+    /// </summary>
+    [XmlElement(Type = typeof(InternalConstant), ElementName = "constant", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    public InternalConstant Constant;
+
+    /// <summary>
+    /// Operation, or null
+    /// </summary>
+    [XmlElement(Type = typeof(InternalOperation), ElementName = "operation", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    public InternalOperation Operation;
+
+    /// <summary>
+    /// Operand type
+    /// </summary>
+    [XmlIgnore]
+    public OperandType Type
+    {
+      get
+      {
+        if (Variable != null) return OperandType.VARIABLE;
+        if (Constant != null) return OperandType.CONSTANT;
+        if (Operation != null) return OperandType.OPERATION;
+        return OperandType.CONSTANT;
+      }
+    }
+  }
+}

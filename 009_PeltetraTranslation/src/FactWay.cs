@@ -1,0 +1,13 @@
+using System;
+
+namespace Peltetra.Translation
+{
+    [Serializable()]
+    internal enum FactWay
+    {
+        None,
+        Addition,
+        Deletion
+    }
+
+}

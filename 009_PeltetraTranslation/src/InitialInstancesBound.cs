@@ -1,0 +1,12 @@
+using System;
+
+namespace Peltetra.Translation
+{
+    [Serializable()]
+    internal enum InitialInstancesBound
+    {
+        None,
+        Minimum,
+        Maximum
+    }
+}

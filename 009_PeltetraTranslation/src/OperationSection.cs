@@ -1,0 +1,13 @@
+using System;
+
+namespace Peltetra.Translation
+{
+    [Serializable()]
+    internal enum OperationSection
+    {
+        Initialization,
+        Goal,
+        Precondition,
+        Effect
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace Peltetra.Translation
+{
+    [Serializable()]
+    internal enum SignatureType
+    {
+        Predicate,
+        Function,
+        Operator
+    }
+}
