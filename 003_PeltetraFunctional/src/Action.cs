@@ -9,6 +9,7 @@
  */
 using System;
 using Peltetra.Core;
+using Action = Peltetra.Core.Action;
 
 namespace Peltetra.Functional {
     /// <summary>
@@ -203,9 +204,9 @@ namespace Peltetra.Functional {
     public sealed class ActionVariableConstantDivision : IActionFunction {
         private readonly float _constantValue;
         private readonly int _actionVariableIndex;
-        public ActionVariableConstantDivision(float constantValue, int actionVariableIndex) {
-            _constantValue = constantValue;
+        public ActionVariableConstantDivision(int actionVariableIndex, float constantValue) {
             _actionVariableIndex = actionVariableIndex;
+            _constantValue = constantValue;
         }
         public float GetResultIn(State state, Action action) {
             return state.Variables[action.Variables[_actionVariableIndex]] / _constantValue;
@@ -897,29 +898,6 @@ namespace Peltetra.Functional {
     }
 
     /// <summary>
-    /// True when the global slot is at most the constant. It is false for NaN, so it is not simply
-    /// the negation of the strict superiority test.
-    /// </summary>
-    [Serializable]
-    [System.CLSCompliant(true)]
-    public sealed class ActionGlobalVariableConstantNonSuperiority : IActionCondition {
-        private readonly int _globalVariableIndex;
-        private readonly float _constantValue;
-        private readonly float[] _globalVariables;
-        public ActionGlobalVariableConstantNonSuperiority(int globalVariableIndex, float constantValue, float[] globalVariables) {
-            _globalVariableIndex = globalVariableIndex;
-            _constantValue = constantValue;
-            _globalVariables = globalVariables;
-        }
-        public bool IsTrueIn(State state, Action action) {
-            return _globalVariables[action.Variables[_globalVariableIndex]] <= _constantValue;
-        }
-        public string ToString(Action action) {
-            return "gv" + action.Variables[_globalVariableIndex] + " <= " + _constantValue;
-        }
-    }
-
-    /// <summary>
     /// True when constant &lt;= global slot, so the slot must be at least the constant.
     /// </summary>
     [Serializable]
@@ -938,29 +916,6 @@ namespace Peltetra.Functional {
         }
         public string ToString(Action action) {
             return _constantValue + " <= gv" + action.Variables[_globalVariableIndex];
-        }
-    }
-
-    /// <summary>
-    /// Global slot minus constant, read without writing the array; slot 1 with constant 0.25 gives
-    /// 0.75.
-    /// </summary>
-    [Serializable]
-    [System.CLSCompliant(true)]
-    public sealed class ActionGlobalVariableConstantSubtraction : IActionFunction {
-        private readonly int _globalVariableIndex;
-        private readonly float _constantValue;
-        private readonly float[] _globalVariables;
-        public ActionGlobalVariableConstantSubtraction(int globalVariableIndex, float constantValue, float[] globalVariables) {
-            _globalVariableIndex = globalVariableIndex;
-            _constantValue = constantValue;
-            _globalVariables = globalVariables;
-        }
-        public float GetResultIn(State state, Action action) {
-            return _globalVariables[action.Variables[_globalVariableIndex]] - _constantValue;
-        }
-        public string ToString(Action action) {
-            return "gv" + action.Variables[_globalVariableIndex] + " - " + _constantValue;
         }
     }
 
@@ -988,30 +943,6 @@ namespace Peltetra.Functional {
     }
 
     /// <summary>
-    /// Global slot plus constant. With a constant of 0 it returns the slot's own value, which lets
-    /// a global slot stand wherever a calculation is expected, such as inside the
-    /// constant-versus-result blocks.
-    /// </summary>
-    [Serializable]
-    [System.CLSCompliant(true)]
-    public sealed class ActionGlobalVariableConstantSum : IActionFunction {
-        private readonly int _globalVariableIndex;
-        private readonly float _constantValue;
-        private readonly float[] _globalVariables;
-        public ActionGlobalVariableConstantSum(int globalVariableIndex, float constantValue, float[] globalVariables) {
-            _globalVariableIndex = globalVariableIndex;
-            _constantValue = constantValue;
-            _globalVariables = globalVariables;
-        }
-        public float GetResultIn(State state, Action action) {
-            return _globalVariables[action.Variables[_globalVariableIndex]] + _constantValue;
-        }
-        public string ToString(Action action) {
-            return "gv" + action.Variables[_globalVariableIndex] + " + " + _constantValue;
-        }
-    }
-
-    /// <summary>
     /// Operand-swapped sum; the result is the same and the constant is rendered first.
     /// </summary>
     [Serializable]
@@ -1030,28 +961,6 @@ namespace Peltetra.Functional {
         }
         public string ToString(Action action) {
             return _constantValue + " + gv" + action.Variables[_globalVariableIndex];
-        }
-    }
-
-    /// <summary>
-    /// True when the global slot is strictly above the constant; equal values and NaN give false.
-    /// </summary>
-    [Serializable]
-    [System.CLSCompliant(true)]
-    public sealed class ActionGlobalVariableConstantSuperiority : IActionCondition {
-        private readonly int _globalVariableIndex;
-        private readonly float _constantValue;
-        private readonly float[] _globalVariables;
-        public ActionGlobalVariableConstantSuperiority(int globalVariableIndex, float constantValue, float[] globalVariables) {
-            _globalVariableIndex = globalVariableIndex;
-            _constantValue = constantValue;
-            _globalVariables = globalVariables;
-        }
-        public bool IsTrueIn(State state, Action action) {
-            return _globalVariables[action.Variables[_globalVariableIndex]] > _constantValue;
-        }
-        public string ToString(Action action) {
-            return "gv" + action.Variables[_globalVariableIndex] + " > " + _constantValue;
         }
     }
 

@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using Peltetra.Core;
+using Peltetra.Searching;
+using Peltetra.Searching.Specialized;
+using Xunit;
+using Action = Peltetra.Core.Action;
+
+namespace Peltetra.Tests
+{
+    /// <summary>
+    /// Three facts; operator 0 turns fact 0 into fact 1 and operator 1 turns fact 1 into fact 2,
+    /// each with one action and one precondition slot. Joined the way XmlPlanner's algorithms join them.
+    /// </summary>
+    public class SearchTests
+    {
+        const int FactCount = 3;
+        static readonly Action[] Actions =
+        {
+            new Action(0, new[] { 0 }, Action.NoVariables, null, new[] { 0 }, new[] { 1 }, null),
+            new Action(1, new[] { 1 }, Action.NoVariables, null, new[] { 1 }, new[] { 2 }, null),
+        };
+        static readonly int[] ActionCounts = { 1, 1 };
+        static readonly int[] PreconditionCounts = { 1, 1 };
+        static readonly int[][][][] Table =
+        {
+            new[] { new[] { new[] { 1 } }, new[] { new[] { 0 } } },
+            new[] { new[] { new[] { 0 } }, new[] { new[] { 1 } } },
+            new[] { new[] { new[] { 0 } }, new[] { new[] { 0 } } },
+        };
+
+        static State Initial(int fact)
+        {
+            State state = new State(FactCount, 0);
+            state.Facts[0] = 1 << fact;
+            return state;
+        }
+
+        static ISearchAlgorithm<State> AStar(State initial, int goal)
+        {
+            int[] goals = { 1 << goal };
+            IStateCostProvider<State> cost = new FunctionalStateCostProvider(new PlanLengthGetter());
+            RelaxedPlanner relaxed = new RelaxedPlanner(FactCount, Actions, 2, ActionCounts, Table, 1, goals);
+            return new AStarAlgorithm<State>(
+                new ConstantInitialStateProvider<State>(initial),
+                new GoalStateVerifier(null, goals, null),
+                new StateSuccessorsProvider(Actions, new ConjunctionActionSelector(2, PreconditionCounts, 2, ActionCounts, Table)),
+                cost, new RelaxedPlanHeuristic(relaxed, cost), new StateParentalManager(), new FactsOnlyStateEqualityComparer());
+        }
+
+        static ISearchAlgorithm<State> EnforcedHillClimbing(State initial, int goal)
+        {
+            int[] goals = { 1 << goal };
+            return new EnforcedHillClimbingAlgorithm(
+                new ConstantInitialStateProvider<State>(initial), new GoalStateVerifier(null, goals, null),
+                new FunctionalStateCostProvider(new PlanLengthGetter()),
+                FactCount, Actions, 2, PreconditionCounts, ActionCounts, Table, 1, goals, new FactsOnlyStateEqualityComparer());
+        }
+
+        static List<int> PlanOf(State state)
+        {
+            List<int> plan = new List<int>();
+            for (; state.AppliedAction != null; state = state.Parent)
+            {
+                plan.Insert(0, state.AppliedAction.Id);
+            }
+            return plan;
+        }
+
+        [Fact]
+        public void AStarAndEnforcedHillClimbingFindTheTwoStepPlan()
+        {
+            Assert.Equal(new[] { 0, 1 }, PlanOf(AStar(Initial(0), 2).Search()));
+            Assert.Equal(new[] { 0, 1 }, PlanOf(EnforcedHillClimbing(Initial(0), 2).Search()));
+        }
+
+        [Fact]
+        public void AnUnreachableGoalEndsInResultNotFound()
+        {
+            Assert.Throws<ResultNotFoundException>(() => AStar(Initial(2), 0).Search());
+            Assert.Throws<ResultNotFoundException>(() => EnforcedHillClimbing(Initial(2), 0).Search());
+        }
+    }
+}
