@@ -1,0 +1,29 @@
+using System;
+using Peltetra.Core;
+
+namespace Peltetra.Functional
+{
+    [Serializable]
+    [CLSCompliant(true)]
+    public sealed class ConstantVariableDivision : IFunction
+    {
+        private readonly float _constantValue;
+        private readonly int _variableIndex;
+
+        public ConstantVariableDivision(float constantValue, int variableIndex)
+        {
+            _constantValue = constantValue;
+            _variableIndex = variableIndex;
+        }
+
+        public float GetResultIn(State state)
+        {
+            return _constantValue / state.Variables[_variableIndex];
+        }
+
+        public override string ToString()
+        {
+            return _constantValue + " / v" + _variableIndex;
+        }
+    }
+}
