@@ -37,10 +37,10 @@ namespace Peltetra.Representation.Xml.Internal
     {
       get
       {
-        if (Variable != null) return OperandType.VARIABLE;
-        if (Constant != null) return OperandType.CONSTANT;
-        if (Operation != null) return OperandType.OPERATION;
-        return OperandType.CONSTANT;
+        if (Variable != null) return OperandType.Variable;
+        if (Constant != null) return OperandType.Constant;
+        if (Operation != null) return OperandType.Operation;
+        return OperandType.Constant;
       }
     }
   }

@@ -1,0 +1,45 @@
+using System;
+using System.IO;
+
+namespace Peltetra.Tests
+{
+    /// <summary>
+    /// Finds examples/ and writes the inputs a test needs into a folder of its own.
+    /// </summary>
+    static class TestFiles
+    {
+        public static string Example(string name)
+        {
+            string directory = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(directory, "Peltetra.sln")))
+            {
+                directory = Path.GetDirectoryName(directory);
+            }
+            return Path.Combine(directory, "examples", name);
+        }
+
+        public static string NewFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "peltetra-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        public static string Write(string folder, string name, string text)
+        {
+            string path = Path.Combine(folder, name);
+            File.WriteAllText(path, text);
+            return path;
+        }
+
+        /// <summary>The example domain and problem joined in one definition.</summary>
+        public static string Combined()
+        {
+            string domain = File.ReadAllText(Example("domain.xml"));
+            string problem = File.ReadAllText(Example("problem.xml"));
+            int start = problem.IndexOf("<problem", StringComparison.Ordinal);
+            int end = problem.IndexOf("</definition>", StringComparison.Ordinal);
+            return domain.Replace("</definition>", problem.Substring(start, end - start) + "</definition>");
+        }
+    }
+}
