@@ -38,7 +38,7 @@ namespace Peltetra.Translation
 
         internal virtual OperationType OperationType
         {
-            get { return OperationType.SetGlobalVariableValue; }
+            get { return OperationType.Assignment; }
         }
 
         internal bool IsCondition
@@ -47,16 +47,16 @@ namespace Peltetra.Translation
             {
                 switch (OperationType)
                 {
-                    case OperationType.CheckVariableValue:
-                    case OperationType.CheckVariableRelation:
-                    case OperationType.CheckVariableRelationConstant:
+                    case OperationType.Inferiority:
+                    case OperationType.NonSuperiority:
+                    case OperationType.Equality:
 
-                    case OperationType.CheckOperation:
-                    case OperationType.CheckOperationConstant:
+                    case OperationType.Inequality:
+                    case OperationType.NonInferiority:
 
-                    case OperationType.And:
-                    case OperationType.Or:
-                    case OperationType.Not:
+                    case OperationType.Superiority:
+                    case OperationType.Conjunction:
+                    case OperationType.Disjunction:
                         return true;
                 }
 
@@ -70,11 +70,11 @@ namespace Peltetra.Translation
             {
                 switch (OperationType)
                 {
-                    case OperationType.SetGlobalVariableValue:
-                    case OperationType.SetGlobalVariableValueWithQuantity:
-                    case OperationType.SetGlobalVariableValueFromArray:
-                    case OperationType.IncreaseGlobalVariableValue:
-                    case OperationType.Conditional:
+                    case OperationType.Assignment:
+                    case OperationType.SumAssignment:
+                    case OperationType.SubtractionAssignment:
+                    case OperationType.MultiplicationAssignment:
+                    case OperationType.DivisionAssignment:
                         return true;
                 }
 

@@ -33,7 +33,7 @@ namespace Peltetra.Translation
         {
             get
             {
-                OperandType operandType = OperandType.Result;
+                OperandType operandType = OperandType.Operation;
                 if ((_leftOperand.OperandType == OperandType.Constant) && (_rightOperand.OperandType == OperandType.Constant))
                 {
                     operandType = OperandType.Constant;
@@ -788,7 +788,7 @@ namespace Peltetra.Translation
                                 return GetActionConstantGlobalVariableCondition(globalVariables);
                             }
                             return GetActionConstantVariableCondition(conditionalVariables);
-                        case OperandType.Result:
+                        case OperandType.Operation:
                             return GetActionConstantResultCondition(globalVariables, conditionalVariables);
                         default:
                             _operandMessages.AddSemanticError(_rightOperandSource, MessageCode.RightOperandMustNotBeConstant);
@@ -817,7 +817,7 @@ namespace Peltetra.Translation
                                 return GetActionVariableGlobalVariableCondition(globalVariables, conditionalVariables);
                             }
                             return GetActionVariableVariableCondition(conditionalVariables);
-                        case OperandType.Result:
+                        case OperandType.Operation:
                             if (_leftOperand.IsGlobalVariable)
                             {
                                 return GetActionGlobalVariableResultCondition(globalVariables, conditionalVariables);
@@ -827,7 +827,7 @@ namespace Peltetra.Translation
                             _operandMessages.AddSyntacticError(_rightOperandSource, MessageCode.InvalidRightOperandType);
                             return null;
                     }
-                case OperandType.Result:
+                case OperandType.Operation:
                     switch (_rightOperand.OperandType)
                     {
                         case OperandType.Constant:
@@ -838,7 +838,7 @@ namespace Peltetra.Translation
                                 return GetActionResultGlobalVariableCondition(globalVariables, conditionalVariables);
                             }
                             return GetActionResultVariableCondition(globalVariables, conditionalVariables);
-                        case OperandType.Result:
+                        case OperandType.Operation:
                             return GetActionResultResultCondition(globalVariables, conditionalVariables);
                         default:
                             _operandMessages.AddSyntacticError(_rightOperandSource, MessageCode.InvalidRightOperandType);
@@ -1129,7 +1129,7 @@ namespace Peltetra.Translation
                         return GetActionGlobalVariableVariableEffect(globalVariables);
                     }
                     return GetActionVariableVariableEffect();
-                case OperandType.Result:
+                case OperandType.Operation:
                     if (_leftOperand.IsGlobalVariable)
                     {
                         return GetActionGlobalVariableResultEffect(globalVariables, conditionalVariables);
@@ -1642,7 +1642,7 @@ namespace Peltetra.Translation
                                 return GetActionConstantGlobalVariableFunction(globalVariables);
                             }
                             return GetActionConstantVariableFunction(conditionalVariables);
-                        case OperandType.Result:
+                        case OperandType.Operation:
                             return GetActionConstantResultFunction(globalVariables, conditionalVariables);
                         default:
                             _operandMessages.AddSemanticError(_rightOperandSource, MessageCode.RightOperandMustBeConstant);
@@ -1671,7 +1671,7 @@ namespace Peltetra.Translation
                                 return GetActionVariableGlobalVariableFunction(globalVariables, conditionalVariables);
                             }
                             return GetActionVariableVariableFunction(conditionalVariables);
-                        case OperandType.Result:
+                        case OperandType.Operation:
                             if (_leftOperand.IsGlobalVariable)
                             {
                                 return GetActionGlobalVariableResultFunction(globalVariables, conditionalVariables);
@@ -1681,7 +1681,7 @@ namespace Peltetra.Translation
                             _operandMessages.AddSyntacticError(_rightOperandSource, MessageCode.InvalidRightOperandType);
                             return null;
                     }
-                case OperandType.Result:
+                case OperandType.Operation:
                     switch (_rightOperand.OperandType)
                     {
                         case OperandType.Constant:
@@ -1692,7 +1692,7 @@ namespace Peltetra.Translation
                                 return GetActionResultGlobalVariableFunction(globalVariables, conditionalVariables);
                             }
                             return GetActionResultVariableFunction(globalVariables, conditionalVariables);
-                        case OperandType.Result:
+                        case OperandType.Operation:
                             return GetActionResultResultFunction(globalVariables, conditionalVariables);
                         default:
                             _operandMessages.AddSyntacticError(_rightOperandSource, MessageCode.InvalidRightOperandType);
@@ -2377,7 +2377,7 @@ namespace Peltetra.Translation
                                 return GetConstantGlobalVariableCondition(globalVariables);
                             }
                             return GetConstantVariableCondition(conditionalVariables);
-                        case OperandType.Result:
+                        case OperandType.Operation:
                             return GetConstantResultCondition(globalVariables, conditionalVariables);
                         default:
                             _operandMessages.AddSemanticError(_rightOperandSource, MessageCode.RightOperandMustNotBeConstant);
@@ -2406,7 +2406,7 @@ namespace Peltetra.Translation
                                 return GetVariableGlobalVariableCondition(globalVariables, conditionalVariables);
                             }
                             return GetVariableVariableCondition(conditionalVariables);
-                        case OperandType.Result:
+                        case OperandType.Operation:
                             if (_leftOperand.IsGlobalVariable)
                             {
                                 return GetGlobalVariableResultCondition(globalVariables, conditionalVariables);
@@ -2416,7 +2416,7 @@ namespace Peltetra.Translation
                             _operandMessages.AddSyntacticError(_rightOperandSource, MessageCode.InvalidRightOperandType);
                             return null;
                     }
-                case OperandType.Result:
+                case OperandType.Operation:
                     switch (_rightOperand.OperandType)
                     {
                         case OperandType.Constant:
@@ -2427,7 +2427,7 @@ namespace Peltetra.Translation
                                 return GetResultGlobalVariableCondition(globalVariables, conditionalVariables);
                             }
                             return GetResultVariableCondition(globalVariables, conditionalVariables);
-                        case OperandType.Result:
+                        case OperandType.Operation:
                             return GetResultResultCondition(globalVariables, conditionalVariables);
                         default:
                             _operandMessages.AddSyntacticError(_rightOperandSource, MessageCode.InvalidRightOperandType);
@@ -2719,7 +2719,7 @@ namespace Peltetra.Translation
                         return GetGlobalVariableVariableEffect(globalVariables);
                     }
                     return GetVariableVariableEffect();
-                case OperandType.Result:
+                case OperandType.Operation:
                     if (_leftOperand.IsGlobalVariable)
                     {
                         return GetGlobalVariableResultEffect(globalVariables, conditionalVariables);
@@ -3233,7 +3233,7 @@ namespace Peltetra.Translation
                                 return GetConstantGlobalVariableFunction(globalVariables);
                             }
                             return GetConstantVariableFunction(conditionalVariables);
-                        case OperandType.Result:
+                        case OperandType.Operation:
                             return GetConstantResultFunction(globalVariables, conditionalVariables);
                         default:
                             _operandMessages.AddSemanticError(_rightOperandSource, MessageCode.RightOperandMustBeConstant);
@@ -3262,7 +3262,7 @@ namespace Peltetra.Translation
                                 return GetVariableGlobalVariableFunction(globalVariables, conditionalVariables);
                             }
                             return GetVariableVariableFunction(conditionalVariables);
-                        case OperandType.Result:
+                        case OperandType.Operation:
                             if (_leftOperand.IsGlobalVariable)
                             {
                                 return GetGlobalVariableResultFunction(globalVariables, conditionalVariables);
@@ -3272,7 +3272,7 @@ namespace Peltetra.Translation
                             _operandMessages.AddSyntacticError(_rightOperandSource, MessageCode.InvalidRightOperandType);
                             return null;
                     }
-                case OperandType.Result:
+                case OperandType.Operation:
                     switch (_rightOperand.OperandType)
                     {
                         case OperandType.Constant:
@@ -3283,7 +3283,7 @@ namespace Peltetra.Translation
                                 return GetResultGlobalVariableFunction(globalVariables, conditionalVariables);
                             }
                             return GetResultVariableFunction(globalVariables, conditionalVariables);
-                        case OperandType.Result:
+                        case OperandType.Operation:
                             return GetResultResultFunction(globalVariables, conditionalVariables);
                         default:
                             _operandMessages.AddSyntacticError(_rightOperandSource, MessageCode.InvalidRightOperandType);

@@ -1321,13 +1321,13 @@ namespace Peltetra.Translation
 			switch (operationType)
 			{
 				case OperationType.Conjunction:
-				case OperationType.Differs_Boolean:
+				case OperationType.Inequality:
 				case OperationType.Disjunction:
-				case OperationType.Equals_Boolean:
-				case OperationType.Implies:
-				case OperationType.Less:
-				case OperationType.LessEqual:
-				case OperationType.Not:
+				case OperationType.Equality:
+				case OperationType.NonInferiority:
+				case OperationType.Inferiority:
+				case OperationType.NonSuperiority:
+				case OperationType.Superiority:
 					return true;
 				default:
 					return false;
@@ -1338,11 +1338,11 @@ namespace Peltetra.Translation
 		{
 			switch (operationType)
 			{
-				case OperationType.Assign:
-				case OperationType.Decrease:
-				case OperationType.Divide:
-				case OperationType.Increase:
-				case OperationType.Multiply:
+				case OperationType.Assignment:
+				case OperationType.SubtractionAssignment:
+				case OperationType.DivisionAssignment:
+				case OperationType.SumAssignment:
+				case OperationType.MultiplicationAssignment:
 					return true;
 				default:
 					return false;
@@ -1353,10 +1353,10 @@ namespace Peltetra.Translation
 		{
 			switch (operationType)
 			{
-				case OperationType.Add:
-				case OperationType.Divide_Number:
-				case OperationType.Multiply_Number:
-				case OperationType.Subtract:
+				case OperationType.Sum:
+				case OperationType.Division:
+				case OperationType.Multiplication:
+				case OperationType.Subtraction:
 					return true;
 				default:
 					return false;
@@ -1423,10 +1423,10 @@ namespace Peltetra.Translation
 					case OperandType.Variable:
 						switch (_metricType)
 						{
-							case MetricType.Minimize:
+							case MetricType.Minimization:
 								metric = new VariableAccess(_metricTarget.VariableIndex);
 								break;
-							case MetricType.Maximize:
+							case MetricType.Maximization:
 								metric = new NegatedVariableAccess(_metricTarget.VariableIndex);
 								break;
 						}
@@ -1435,7 +1435,7 @@ namespace Peltetra.Translation
 						metric = _metricTarget.GetFunction(_globalVariables, new bool[_variableCount]);
 						if (!IsFunction(_metricTarget.OperationType))
 							_messages.OperationMessages.AddSemanticFatalError(_metricTargetOperationSource, MessageCode.OperationIsNotFunction);
-						if (_metricType == MetricType.Maximize)
+						if (_metricType == MetricType.Maximization)
 							metric = new ResultNegation(metric);
 						break;
 					case OperandType.Constant:
@@ -1598,8 +1598,8 @@ namespace Peltetra.Translation
 				_metricType = metric.Type;
 				switch (_metricType)
 				{
-					case MetricType.Minimize:
-					case MetricType.Maximize:
+					case MetricType.Minimization:
+					case MetricType.Maximization:
 						break;
 					default:
 						_messages.MetricMessages.AddSyntacticFatalError(metric, MessageCode.InvalidMetricType);

@@ -1,0 +1,53 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Peltetra.Core;
+using Peltetra.Representation.Xml;
+using Peltetra.Translation;
+using Xunit;
+
+namespace Peltetra.Tests
+{
+    public class TranslationTests
+    {
+        /// <summary>Parses and translates the way XmlPlanner joins XmlParser and Translator.</summary>
+        internal static TranslationResult<string, string, string, string, string, string, string> Translate(string domainPath, string problemPath, Action<Translator<string, string, string, string, string, string, string>> setUp = null)
+        {
+            XmlParser parser = new XmlParser();
+            parser.DomainStream = File.OpenRead(domainPath);
+            parser.ProblemStream = domainPath == problemPath ? parser.DomainStream : File.OpenRead(problemPath);
+            var translator = new Translator<string, string, string, string, string, string, string>(parser);
+            translator.InequalityPredicatesEnabled = false;
+            translator.RootTypeEnabled = false;
+            translator.RootTypeId = "object";
+            if (setUp != null)
+            {
+                setUp(translator);
+            }
+            return translator.Translate();
+        }
+
+        internal static List<string> Messages(MessageManager<string, string, string, string, string, string, string> messages)
+        {
+            List<string> texts = new List<string>();
+            foreach (var property in messages.GetType().GetProperties().Where(p => p.Name.EndsWith("Messages")))
+            {
+                foreach (dynamic message in (IEnumerable)property.GetValue(messages))
+                {
+                    texts.Add(message.Type + " " + message.Code);
+                }
+            }
+            return texts;
+        }
+
+        [Fact]
+        public void TranslatesTheExample()
+        {
+            var result = Translate(TestFiles.Example("domain.xml"), TestFiles.Example("problem.xml"));
+            Assert.Empty(Messages(result.Messages));
+            Assert.Equal(3, result.OperatorCount);
+        }
+    }
+}
