@@ -54,13 +54,13 @@ namespace Peltetra.Planning.Xml
         {
             switch (type)
             {
-                case Peltetra.Translation.MessageType.Warning:
+                case Peltetra.Translation.MessageType.SemanticWarning:
                     return XmlPlannerMessageType.Warning;
 
-                case Peltetra.Translation.MessageType.Error:
+                case Peltetra.Translation.MessageType.SemanticError:
                     return XmlPlannerMessageType.Error;
 
-                case Peltetra.Translation.MessageType.ParserError:
+                case Peltetra.Translation.MessageType.SyntacticError:
                     return XmlPlannerMessageType.ParserError;
 
                 default:
@@ -77,56 +77,56 @@ namespace Peltetra.Planning.Xml
 
             switch (code)
             {
-                case MessageCode.UnknownObjectPredicate:
-                case MessageCode.UnknownObjectPredicate_ProblemInit:
+                case MessageCode.ArgumentTypeMismatch:
+                case MessageCode.InexistentObject:
                     result = XPathManager.Append(
                         xpath, "object", position);
                     break;
 
-                case MessageCode.TooFewArguments:
-                case MessageCode.TooFewArguments_ProblemInit:
-                case MessageCode.TooFewArguments_OperatorPreconditions:
-                case MessageCode.UnknownPredicate_OperatorPreconditions:
+                case MessageCode.FactPreconditionAlreadyPresent:
+                case MessageCode.FactPreconditionAlreadyAdded:
+                case MessageCode.InexistentPreconditionFact:
                     result = XPathManager.Append(
                         xpath, "preconditions", "fact", position);
                     break;
 
-                case MessageCode.DuplicateFact:
-                case MessageCode.DuplicateFact_ProblemInit:
+                case MessageCode.FactDeletionAlreadyPresent:
+                case MessageCode.FactDeletionAlreadyAdded:
                 case
-                    MessageCode.DuplicateFact_OperatorPreconditions:
-                case MessageCode.DuplicateFact_OperatorDeletions:
+                    MessageCode.FactDeletionWillBeAlreadyPresent:
+                case MessageCode.InexistentDeletionFact:
                     result = XPathManager.Append(
                         xpath, "deletions", "fact", position);
                     break;
 
-                case MessageCode.UnknownArgumentType:
-                case MessageCode.UnknownArgumentType_ProblemInit:
+                case MessageCode.FactAdditionAlreadyRequired:
+                case MessageCode.FactAdditionAlreadyPresent:
                 case
-                    MessageCode.UnknownArgumentType_OperatorPreconditions:
-                case MessageCode.UnknownArgumentType_OperatorAdditions:
+                    MessageCode.FactAdditionWillBeAlreadyPresent:
+                case MessageCode.InexistentAdditionFact:
                     result = XPathManager.Append(
                         xpath, "additions", "fact", position);
                     break;
 
-                case MessageCode.DuplicateTypedVariable:
-                case MessageCode.DuplicateTypedVariable_ProblemInit:
+                case MessageCode.InitialFactAlreadyPresent:
+                case MessageCode.InexistentInitialFact:
                     result = XPathManager.Append(
                         xpath, "initialFacts", "fact", position);
                     break;
 
                 case
-                    MessageCode.GroundFactNeeded:
+                    MessageCode.GoalFactAlreadyPresent:
                 case
-                    MessageCode.GroundFactNeeded_AdditionAndDeletions:
-                case MessageCode.GroundFactNeeded_ProblemGoal:
+                    MessageCode.UnreachableGoal:
+                case MessageCode.InexistentGoalFact:
                     result = XPathManager.Append(
                        xpath, "goalFacts", "fact", position);
                     break;
 
                 case
-                    MessageCode.IncompatibleTypes:
-                case MessageCode.IncompatibleTypes_OperatorParameters:
+                    MessageCode.NullParameter:
+                case MessageCode.InexistentParameterType:
+                case MessageCode.ParameterIdAlreadyUsed:
                     if (source.GetType().Equals(typeof(Peltetra.Representation.Xml.XmlOperator)))
                     {
                         result = XPathManager.Append(
@@ -140,7 +140,8 @@ namespace Peltetra.Planning.Xml
                     break;
 
                 case
-                    MessageCode.UnusedVariable:
+                    MessageCode.VariableAlreadyDefined:
+                case MessageCode.NullVariable:
                     result = XPathManager.Append(
                         xpath, "variables", "variable", position);
                     break;
