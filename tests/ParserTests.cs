@@ -20,8 +20,8 @@ namespace Peltetra.Tests
         static void AssertExample(IKnowledge<string, string, string, string, string, string, string> knowledge)
         {
             var domain = knowledge.GetDomain();
-            Assert.Equal(new[] { "object", "place", "truck", "parcel" }, domain.GetTypes().Select(t => t.Id));
-            Assert.Equal("object", domain.GetTypes().ElementAt(1).ParentId);
+            Assert.Equal(new[] { "place", "truck", "parcel" }, domain.GetTypes().Select(t => t.Id));
+            Assert.True(domain.GetTypes().First().IsRoot);
             Assert.Equal(new[] { "road", "truckAt", "parcelAt", "in" }, domain.GetPredicates().Select(p => p.Id));
             Assert.Equal(new[] { 1, 0 }, domain.GetFunctions().Select(f => f.ParameterCount));
             var drive = domain.GetOperators().First();
@@ -70,8 +70,8 @@ namespace Peltetra.Tests
         }
 
         [Theory]
-        [InlineData("symbol=\"gt=\"", "symbol=\"ge\"", 52)]
-        [InlineData("<object type=\"truck\" name=\"t\" />", "<object type=\"truck\" />", 37)]
+        [InlineData("symbol=\"gt=\"", "symbol=\"ge\"", 51)]
+        [InlineData("<object type=\"truck\" name=\"t\" />", "<object type=\"truck\" />", 36)]
         public void SchemaErrorsComeBackWithLineAndColumn(string valid, string invalid, int line)
         {
             string folder = TestFiles.NewFolder();

@@ -622,7 +622,7 @@ namespace Peltetra.Planning.Xml.Command
                 else
                 {
                     this._planner.OutputEncoding = Encoding.GetEncoding(encoding);
-                    this._planner.OutputEncodingSource = XmlPlannerOutputEncodingSource.Custom;
+                    this._planner.OutputEncodingSource = XmlPlannerOutputEncodingSource.Configuration;
                 }
             }
             catch (ArgumentException)
@@ -1229,7 +1229,7 @@ namespace Peltetra.Planning.Xml.Command
 
             for (Int32 characterIndex = 1; characterIndex < linePosition; characterIndex++)
             {
-                Char character = line[characterIndex];
+                Char character = (characterIndex <= line.Length) ? line[characterIndex - 1] : ' ';
 
                 switch (character)
                 {
@@ -1273,9 +1273,9 @@ namespace Peltetra.Planning.Xml.Command
                 String positionMark = GetLinePositionMark(line, linePosition - consoleRelativeLinePosition);
 
                 output.Write(MessageTab);
-                output.WriteLine(line.Trim());
+                output.WriteLine(line.TrimEnd());
                 output.Write(MessageTab);
-                output.WriteLine(positionMark.Trim());
+                output.WriteLine(positionMark);
             }
         }
 
@@ -1318,7 +1318,7 @@ namespace Peltetra.Planning.Xml.Command
                         messagesShown = true;
                         break;
 
-                    case XmlPlannerMessageType.CriticalError:
+                    case XmlPlannerMessageType.ParserError:
                         Console.Error.WriteLine(this._resources.GetParserErrorMessage(message.Text));
                         messagesShown = true;
                         break;
@@ -1489,7 +1489,10 @@ namespace Peltetra.Planning.Xml.Command
             catch (XmlPlanNotFoundException)
             {
                 Console.WriteLine(this._resources.PlanNotFound);
-                Environment.ExitCode = -1;
+                if (Environment.ExitCode != -3)
+                {
+                    Environment.ExitCode = -1;
+                }
             }
         }
 
@@ -1533,7 +1536,7 @@ namespace Peltetra.Planning.Xml.Command
         private void ShowStateChangedDetailedInfo(XmlPlannerState previousState, XmlPlannerState currentState, TimeSpan timeTaken)
         {
             // Execution time of previous states.
-            if (previousState == XmlPlannerState.Translation)
+            if (previousState == XmlPlannerState.Translating)
             {
                 Console.WriteLine(this._resources.GetTranslatingTimeMessage(timeTaken));
                 Console.WriteLine();
@@ -1545,7 +1548,7 @@ namespace Peltetra.Planning.Xml.Command
             }
 
             // New state messages.
-            if (currentState == XmlPlannerState.Translation)
+            if (currentState == XmlPlannerState.Translating)
             {
                 Console.WriteLine(this._resources.Translating);
                 Console.WriteLine();
@@ -1562,11 +1565,11 @@ namespace Peltetra.Planning.Xml.Command
             XmlPlannerState previousState = e.PreviousState;
             switch (previousState)
             {
-                case XmlPlannerState.Parsing:
+                case XmlPlannerState.Starting:
                     this._plannerMessages = e.Messages;
                     break;
 
-                case XmlPlannerState.Idle:
+                case XmlPlannerState.Stopped:
                     break;
  
                 default:
