@@ -186,7 +186,7 @@ namespace Peltetra.Searching.Specialized {
 					// Stopping at _actionCount ignores padding bits in the last word.
 					for (var flagId = 0; ((flagId < 32) && (actionId < _actionCount));
 						actionId++, flagId++) {
-						if ((value & (1 << flagId)) != 0) {
+						if (((value & (1 << flagId)) != 0) && _actions[actionId].IsApplicableTo(state)) {
 							action = _actions[actionId];
 							if (useAddedGoalDeletion) {
 								if (hasGoalIds && Deletes(action, goalIds)) {
