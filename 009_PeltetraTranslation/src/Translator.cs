@@ -377,7 +377,7 @@ namespace Peltetra.Translation
 			_types = new Type<TObj>[_typeCount];
 			foreach (TypeInfo<TObj> typeInfo in _typeInfos.Values)
 			{
-				_types[typeMaintenanceIndex] = new Type<TObj>(typeInfo.SetUpObjects());
+				_types[typeInfo.Id] = new Type<TObj>(typeInfo.SetUpObjects());
 				typeMaintenanceIndex++;
 			}
 		}
@@ -1383,6 +1383,7 @@ namespace Peltetra.Translation
 					effects[operationIndex] = initialization.GetEffect(_globalVariables, conditionalVariables);
 				}
 				IEffect mergedEffect = new MultipleEffectList(effects);
+				_messages.NotifyErrors();
 				mergedEffect.ApplyTo(state);
 			}
 
@@ -1959,7 +1960,7 @@ namespace Peltetra.Translation
 					_messages.ProblemMessages.AddSemanticFatalError(_problem, MessageCode.GoalFactAlreadyPresent, goalFactIndex);
 				}
 
-				if (info.FactsWay != FactWay.Addition || !goalFact.IsInitial)
+				if (!info.IsStatic && (info.FactsWay != FactWay.Addition || !goalFact.IsInitial))
 					goalFactsBitArray[factId / 32] |= 1 << (factId % 32);
 			}
 
@@ -2079,8 +2080,9 @@ namespace Peltetra.Translation
 			}
 			result.ConditionalVariableCount = conditionalVariableCount;
 
-			result.GoalCount = _goalFacts.Length;
 			result.GoalFacts = GetGoalFactsBitArray();
+			foreach (int goalWord in result.GoalFacts)
+				result.GoalCount += System.Numerics.BitOperations.PopCount((uint)goalWord);
 			result.InitialState = GenerateInitialState();
 			result.Metric = GenerateMetric();
 			result.OperatorCount = _operatorCount;
@@ -2181,7 +2183,6 @@ namespace Peltetra.Translation
 
 				if (_messages.TotalErrorCount > 0)
 				{
-					Reset();
 					_messages.NotifyErrors();
 				}
 
@@ -2190,6 +2191,7 @@ namespace Peltetra.Translation
 				#region Prepare result
 
 				TranslationResult<TType, TPred, TFunc, TOp, TObj, TFact, TVar>/*!*/ result = CreateResult();
+				_messages.NotifyErrors();
 				Reset();
 
 				#endregion
