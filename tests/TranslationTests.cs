@@ -55,11 +55,62 @@ namespace Peltetra.Tests
             return TestFiles.Write(TestFiles.NewFolder(), name, text);
         }
 
-        static string Example(string name, string from, string to)
+        /// <summary>Writes a copy of an example with each (from, to) pair replaced.</summary>
+        static string Example(string name, params string[] fromTo)
         {
             string text = File.ReadAllText(TestFiles.Example(name));
-            Assert.Contains(from, text);
-            return Write(name, text.Replace(from, to));
+            for (int i = 0; i < fromTo.Length; i += 2)
+            {
+                Assert.Contains(fromTo[i], text);
+                text = text.Replace(fromTo[i], fromTo[i + 1]);
+            }
+            return Write(name, text);
+        }
+
+        /// <summary>The example domain where drive also adds visited(to), a predicate nothing deletes.</summary>
+        static string VisitingDomain()
+        {
+            return Example("domain.xml",
+                "    </predicates>", "      <predicate name=\"visited\"><parameter type=\"place\" name=\"place\" /></predicate>\n    </predicates>",
+                "<object name=\"t\" /><object name=\"to\" /></fact>\n", "<object name=\"t\" /><object name=\"to\" /></fact>\n          <fact name=\"seen\" predicate=\"visited\"><object name=\"to\" /></fact>\n",
+                "<additions><fact name=\"there\" /></additions>", "<additions><fact name=\"there\" /><fact name=\"seen\" /></additions>");
+        }
+
+        static void AssertPlansInThreeSteps(string domain, string problem)
+        {
+            Assert.Empty(Messages(Translate(domain, problem).Messages));
+            string folder = TestFiles.NewFolder();
+            PlannerTests.Planner(domain, problem, folder, Peltetra.Planning.Xml.XmlPlannerSearchAlgorithmId.AStar).Plan();
+            Assert.Equal(3, PlannerTests.ReadPlan(Path.Combine(folder, "plan.xml")).Length);
+        }
+
+        [Fact]
+        public void AnAddOnlyPredicateTrueAtTheStartTranslates()
+        {
+            string problem = Example("problem.xml",
+                "    </facts>", "      <fact name=\"depotSeen\" predicate=\"visited\"><object name=\"depot\" /></fact>\n    </facts>",
+                "<fact name=\"road1\" />\n", "<fact name=\"road1\" />\n      <fact name=\"depotSeen\" />\n");
+            AssertPlansInThreeSteps(VisitingDomain(), problem);
+        }
+
+        [Fact]
+        public void InitialAndGoalFactsOfAnAddOnlyPredicateAreNotTakenForRepeats()
+        {
+            string problem = Example("problem.xml",
+                "    </objects>", "      <object type=\"place\" name=\"farm\" />\n    </objects>",
+                "    </facts>", "      <fact name=\"depotSeen\" predicate=\"visited\"><object name=\"depot\" /></fact>\n      <fact name=\"farmSeen\" predicate=\"visited\"><object name=\"farm\" /></fact>\n    </facts>",
+                "<fact name=\"road1\" />\n", "<fact name=\"road1\" />\n      <fact name=\"depotSeen\" />\n      <fact name=\"farmSeen\" />\n",
+                "<fact name=\"boxAtMarket\" />\n    </goalFacts>", "<fact name=\"boxAtMarket\" />\n      <fact name=\"depotSeen\" />\n      <fact name=\"farmSeen\" />\n    </goalFacts>");
+            AssertPlansInThreeSteps(VisitingDomain(), problem);
+        }
+
+        [Fact]
+        public void APreconditionMarksTheStateVariableItTests()
+        {
+            string domain = Example("domain.xml", "<variable name=\"fuel\" function=\"fuel\"><object name=\"t\" /></variable>\n          <variable name=\"cost\" function=\"cost\" />", "<variable name=\"cost\" function=\"cost\" />\n          <variable name=\"fuel\" function=\"fuel\"><object name=\"t\" /></variable>");
+            var result = Translate(domain, TestFiles.Example("problem.xml"));
+            var conditional = Enumerable.Range(0, result.VariableCount).Where(id => result.ConditionalVariables[id]).Select(id => result.VariableDecoder.GetInstance(id).SignatureId);
+            Assert.Equal(new[] { "fuel" }, conditional);
         }
 
         [Fact]

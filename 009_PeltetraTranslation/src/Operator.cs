@@ -368,12 +368,14 @@ namespace Peltetra.Translation {
             int arity = ParameterTypeInfos.Length;
             int actionCount = MaxInstancesCount - 1;
             _actionIdsOffset = Signature.InstanceIdOffset;
-            GeneratePrecondition(globalVariables, conditionalVariables);
-            GenerateEffect(globalVariables, new bool[conditionalVariables.Length]);
+            var conditionalPositions = new bool[Variables.Length];
+            GeneratePrecondition(globalVariables, conditionalPositions);
+            GenerateEffect(globalVariables, new bool[Variables.Length]);
             foreach (var argument in _arguments) {
                 argument.InitValue();
             }
             GenerateCheckedAction(activationTable, actions);
+            MarkConditionalVariables(conditionalPositions, conditionalVariables);
             for (int index = 0; index < actionCount; index++) {
                 //Going to next instance = increasing.
                 for (i = 0; i < arity; i++) {
@@ -381,6 +383,17 @@ namespace Peltetra.Translation {
                         break;
                 }
                 GenerateAction(activationTable, actions);
+                MarkConditionalVariables(conditionalPositions, conditionalVariables);
+            }
+        }
+
+        //Preconditions mark the positions of the variables they test; the state variables of each action are marked from them.
+        private void MarkConditionalVariables(bool[] conditionalPositions, bool[] conditionalVariables) {
+            for (int i = 0; i < conditionalPositions.Length; i++) {
+                if (conditionalPositions[i]) {
+                    Variables[i].CalculateId();
+                    conditionalVariables[Variables[i].Id] = true;
+                }
             }
         }
     }

@@ -72,7 +72,7 @@ namespace Peltetra.Translation {
                 case FactWay.Addition:
                     int[] initialIds = GetInitialIds();
                     Signature.SetInitialInstanceIds(initialIds, InitialInstancesBound.Minimum);
-                    Signature.CreateInstanceIdMap(initialIds, MaxInstancesCount);
+                    Signature.CreateInstanceIdMap(Array.ConvertAll(initialIds, id => id - Signature.InstanceIdOffset), MaxInstancesCount + initialIds.Length);
                     break;
                 case FactWay.Deletion:
                     Signature.SetInitialInstanceIds(GetInitialIds(), InitialInstancesBound.Maximum);

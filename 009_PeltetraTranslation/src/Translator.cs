@@ -1905,7 +1905,8 @@ namespace Peltetra.Translation
 
 				try
 				{
-					initialFactsByIdWithinPredicate.Add(factId, factId);
+					if (factId != Signature<TObj>.NoInstanceId) //Facts that have no bit of their own share this id.
+						initialFactsByIdWithinPredicate.Add(factId, factId);
 				}
 				catch (ArgumentException)
 				{
@@ -1953,7 +1954,8 @@ namespace Peltetra.Translation
 
 				try
 				{
-					goalFactsByIdWithinPredicate.Add(factId, factId);
+					if (factId != Signature<TObj>.NoInstanceId) //Facts that have no bit of their own share this id.
+						goalFactsByIdWithinPredicate.Add(factId, factId);
 				}
 				catch (ArgumentException)
 				{
