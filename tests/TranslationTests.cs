@@ -105,6 +105,15 @@ namespace Peltetra.Tests
         }
 
         [Fact]
+        public void ATypeDeclaredAfterItsUseAsAParentDecodes()
+        {
+            string domain = Example("domain.xml", "<type name=\"truck\" />", "<type name=\"truck\" parent=\"vehicle\" />", "<type name=\"parcel\" />", "<type name=\"parcel\" />\n      <type name=\"vehicle\" />");
+            string folder = TestFiles.NewFolder();
+            PlannerTests.Planner(domain, TestFiles.Example("problem.xml"), folder).Plan();
+            Assert.Equal(new[] { "load box van depot", "drive van depot market", "unload box van market" }, PlannerTests.ReadPlan(Path.Combine(folder, "plan.xml")));
+        }
+
+        [Fact]
         public void APreconditionMarksTheStateVariableItTests()
         {
             string domain = Example("domain.xml", "<variable name=\"fuel\" function=\"fuel\"><object name=\"t\" /></variable>\n          <variable name=\"cost\" function=\"cost\" />", "<variable name=\"cost\" function=\"cost\" />\n          <variable name=\"fuel\" function=\"fuel\"><object name=\"t\" /></variable>");
