@@ -48,6 +48,22 @@ namespace Peltetra.Tests
             var result = Translate(TestFiles.Example("domain.xml"), TestFiles.Example("problem.xml"));
             Assert.Empty(Messages(result.Messages));
             Assert.Equal(3, result.OperatorCount);
+            Assert.Equal(new[] { "drive van depot market", "drive van market depot", "load box van depot", "load box van market", "unload box van depot", "unload box van market" },
+                Enumerable.Range(0, result.ActionCount).Select(id => Name(result.ActionDecoder.GetInstance(id))).OrderBy(name => name));
+            Assert.Equal(new[] { "parcelAt box depot", "truckAt van depot" }, Facts(result, result.InitialState.Facts).OrderBy(name => name));
+            Assert.Equal(new[] { "parcelAt box market" }, Facts(result, result.GoalFacts));
+            Assert.Equal(3f, result.InitialState.Variables[Enumerable.Range(0, result.VariableCount).Single(id => Name(result.VariableDecoder.GetInstance(id)) == "fuel van")]);
+            Assert.Equal(0f, result.Metric.GetResultIn(result.InitialState));
+        }
+
+        static string Name(Peltetra.Representation.IInstance<string, string> instance)
+        {
+            return string.Join(" ", new[] { instance.SignatureId }.Concat(instance.GetArgumentIds()));
+        }
+
+        static IEnumerable<string> Facts(TranslationResult<string, string, string, string, string, string, string> result, int[] bits)
+        {
+            return Enumerable.Range(0, result.FactCount).Where(id => (bits[id / 32] & (1 << (id % 32))) != 0).Select(id => Name(result.FactDecoder.GetInstance(id)));
         }
 
         static string Write(string name, string text)
