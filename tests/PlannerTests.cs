@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Xml;
 using System.Xml.Linq;
 using System.Xml.Schema;
@@ -47,6 +48,32 @@ namespace Peltetra.Tests
             string folder = TestFiles.NewFolder();
             Planner(TestFiles.Example("domain.xml"), TestFiles.Example("problem.xml"), folder).Plan();
             Assert.Equal(new[] { "load box van depot", "drive van depot market", "unload box van market" }, ReadPlan(Path.Combine(folder, "plan.xml")));
+        }
+    
+        /// <summary>
+        /// The example with roads from depot to farm to market and back to depot, and a fly operator that goes against
+        /// a road and costs 10; no precondition tests a variable, so states are told apart by their facts.
+        /// </summary>
+        static string[] PlanFlyingDomain(params XmlPlannerSearchAlgorithmId[] algorithms)
+        {
+            string text = File.ReadAllText(TestFiles.Example("domain.xml"));
+            text = Regex.Replace(text, "<functionalPreconditions>.*?</functionalPreconditions>\\s*", "", RegexOptions.Singleline);
+            int drive = text.IndexOf("      <operator name=\"drive\">"), load = text.IndexOf("      <operator name=\"load\">");
+            string fly = text.Substring(drive, load - drive).Replace("\"drive\"", "\"fly\"").Replace("<object name=\"from\" /><object name=\"to\" /></fact>", "<object name=\"to\" /><object name=\"from\" /></fact>").Replace("value=\"2\"", "value=\"10\"");
+            string folder = TestFiles.NewFolder();
+            string domain = TestFiles.Write(folder, "domain.xml", text.Insert(load, fly));
+            string problem = TestFiles.Modified("problem.xml",
+                "    </objects>", "      <object type=\"place\" name=\"farm\" />\n    </objects>",
+                "<object name=\"depot\" /><object name=\"market\" />", "<object name=\"depot\" /><object name=\"farm\" /></fact>\n      <fact name=\"road3\" predicate=\"road\"><object name=\"farm\" /><object name=\"market\" />",
+                "<fact name=\"road1\" />", "<fact name=\"road1\" /><fact name=\"road3\" />");
+            Planner(domain, problem, folder, algorithms).Plan();
+            return ReadPlan(Path.Combine(folder, "plan.xml"));
+        }
+
+        [Fact]
+        public void ACheaperPathToAnOpenStateKeepsItsOwnActions()
+        {
+            Assert.Equal(new[] { "load box van depot", "drive van depot farm", "drive van farm market", "unload box van market" }, PlanFlyingDomain(XmlPlannerSearchAlgorithmId.Dijkstra));
         }
     }
 }

@@ -32,6 +32,18 @@ namespace Peltetra.Tests
             return path;
         }
 
+        /// <summary>Writes a copy of an example, with each (from, to) pair replaced, into a new folder.</summary>
+        public static string Modified(string name, params string[] fromTo)
+        {
+            string text = File.ReadAllText(Example(name));
+            for (int i = 0; i < fromTo.Length; i += 2)
+            {
+                Xunit.Assert.Contains(fromTo[i], text);
+                text = text.Replace(fromTo[i], fromTo[i + 1]);
+            }
+            return Write(NewFolder(), name, text);
+        }
+
         /// <summary>The example domain and problem joined in one definition.</summary>
         public static string Combined()
         {

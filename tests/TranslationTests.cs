@@ -66,27 +66,10 @@ namespace Peltetra.Tests
             return Enumerable.Range(0, result.FactCount).Where(id => (bits[id / 32] & (1 << (id % 32))) != 0).Select(id => Name(result.FactDecoder.GetInstance(id)));
         }
 
-        static string Write(string name, string text)
-        {
-            return TestFiles.Write(TestFiles.NewFolder(), name, text);
-        }
-
-        /// <summary>Writes a copy of an example with each (from, to) pair replaced.</summary>
-        static string Example(string name, params string[] fromTo)
-        {
-            string text = File.ReadAllText(TestFiles.Example(name));
-            for (int i = 0; i < fromTo.Length; i += 2)
-            {
-                Assert.Contains(fromTo[i], text);
-                text = text.Replace(fromTo[i], fromTo[i + 1]);
-            }
-            return Write(name, text);
-        }
-
         /// <summary>The example domain where drive also adds visited(to), a predicate nothing deletes.</summary>
         static string VisitingDomain()
         {
-            return Example("domain.xml",
+            return TestFiles.Modified("domain.xml",
                 "    </predicates>", "      <predicate name=\"visited\"><parameter type=\"place\" name=\"place\" /></predicate>\n    </predicates>",
                 "<object name=\"t\" /><object name=\"to\" /></fact>\n", "<object name=\"t\" /><object name=\"to\" /></fact>\n          <fact name=\"seen\" predicate=\"visited\"><object name=\"to\" /></fact>\n",
                 "<additions><fact name=\"there\" /></additions>", "<additions><fact name=\"there\" /><fact name=\"seen\" /></additions>");
@@ -103,7 +86,7 @@ namespace Peltetra.Tests
         [Fact]
         public void AnAddOnlyPredicateTrueAtTheStartTranslates()
         {
-            string problem = Example("problem.xml",
+            string problem = TestFiles.Modified("problem.xml",
                 "    </facts>", "      <fact name=\"depotSeen\" predicate=\"visited\"><object name=\"depot\" /></fact>\n    </facts>",
                 "<fact name=\"road1\" />\n", "<fact name=\"road1\" />\n      <fact name=\"depotSeen\" />\n");
             AssertPlansInThreeSteps(VisitingDomain(), problem);
@@ -112,7 +95,7 @@ namespace Peltetra.Tests
         [Fact]
         public void InitialAndGoalFactsOfAnAddOnlyPredicateAreNotTakenForRepeats()
         {
-            string problem = Example("problem.xml",
+            string problem = TestFiles.Modified("problem.xml",
                 "    </objects>", "      <object type=\"place\" name=\"farm\" />\n    </objects>",
                 "    </facts>", "      <fact name=\"depotSeen\" predicate=\"visited\"><object name=\"depot\" /></fact>\n      <fact name=\"farmSeen\" predicate=\"visited\"><object name=\"farm\" /></fact>\n    </facts>",
                 "<fact name=\"road1\" />\n", "<fact name=\"road1\" />\n      <fact name=\"depotSeen\" />\n      <fact name=\"farmSeen\" />\n",
@@ -123,7 +106,7 @@ namespace Peltetra.Tests
         [Fact]
         public void ATypeDeclaredAfterItsUseAsAParentDecodes()
         {
-            string domain = Example("domain.xml", "<type name=\"truck\" />", "<type name=\"truck\" parent=\"vehicle\" />", "<type name=\"parcel\" />", "<type name=\"parcel\" />\n      <type name=\"vehicle\" />");
+            string domain = TestFiles.Modified("domain.xml", "<type name=\"truck\" />", "<type name=\"truck\" parent=\"vehicle\" />", "<type name=\"parcel\" />", "<type name=\"parcel\" />\n      <type name=\"vehicle\" />");
             string folder = TestFiles.NewFolder();
             PlannerTests.Planner(domain, TestFiles.Example("problem.xml"), folder).Plan();
             Assert.Equal(new[] { "load box van depot", "drive van depot market", "unload box van market" }, PlannerTests.ReadPlan(Path.Combine(folder, "plan.xml")));
@@ -132,7 +115,7 @@ namespace Peltetra.Tests
         [Fact]
         public void APreconditionMarksTheStateVariableItTests()
         {
-            string domain = Example("domain.xml", "<variable name=\"fuel\" function=\"fuel\"><object name=\"t\" /></variable>\n          <variable name=\"cost\" function=\"cost\" />", "<variable name=\"cost\" function=\"cost\" />\n          <variable name=\"fuel\" function=\"fuel\"><object name=\"t\" /></variable>");
+            string domain = TestFiles.Modified("domain.xml", "<variable name=\"fuel\" function=\"fuel\"><object name=\"t\" /></variable>\n          <variable name=\"cost\" function=\"cost\" />", "<variable name=\"cost\" function=\"cost\" />\n          <variable name=\"fuel\" function=\"fuel\"><object name=\"t\" /></variable>");
             var result = Translate(domain, TestFiles.Example("problem.xml"));
             var conditional = Enumerable.Range(0, result.VariableCount).Where(id => result.ConditionalVariables[id]).Select(id => result.VariableDecoder.GetInstance(id).SignatureId);
             Assert.Equal(new[] { "fuel" }, conditional);
@@ -141,7 +124,7 @@ namespace Peltetra.Tests
         [Fact]
         public void AStaticGoalFactGetsNoGoalBit()
         {
-            string problem = Example("problem.xml", "<fact name=\"boxAtMarket\" />\n    </goalFacts>", "<fact name=\"boxAtMarket\" />\n      <fact name=\"road1\" />\n    </goalFacts>");
+            string problem = TestFiles.Modified("problem.xml", "<fact name=\"boxAtMarket\" />\n    </goalFacts>", "<fact name=\"boxAtMarket\" />\n      <fact name=\"road1\" />\n    </goalFacts>");
             var result = Translate(TestFiles.Example("domain.xml"), problem);
             Assert.Equal(1, result.GoalCount);
             Assert.Equal(1, result.GoalFacts.Sum(word => System.Numerics.BitOperations.PopCount((uint)word)));
@@ -153,7 +136,7 @@ namespace Peltetra.Tests
         [Fact]
         public void ErrorsFoundWhileBuildingTheInitialStateStopTheTranslation()
         {
-            string problem = Example("problem.xml", "<operand><variable name=\"cost\" /></operand>\n        <operand><constant value=\"0\" /></operand>", "<operand><constant value=\"1\" /></operand>\n        <operand><constant value=\"0\" /></operand>");
+            string problem = TestFiles.Modified("problem.xml", "<operand><variable name=\"cost\" /></operand>\n        <operand><constant value=\"0\" /></operand>", "<operand><constant value=\"1\" /></operand>\n        <operand><constant value=\"0\" /></operand>");
             var exception = Assert.Throws<GenerationException<string, string, string, string, string, string, string>>(() => Translate(TestFiles.Example("domain.xml"), problem));
             Assert.Null(exception.InnerException);
             Assert.Contains("SemanticError LeftOperandMustBeVariable", Messages(exception.Messages));

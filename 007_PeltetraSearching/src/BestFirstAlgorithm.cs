@@ -95,7 +95,7 @@ namespace Peltetra.Searching
 						{
 							if (cost < OpenListNodeSucessor.Cost)
 							{
-								_parentSetter.SetParent(OpenListNodeSucessor.State, state);
+								OpenListNodeSucessor.State = successor;
 								UpdateCost(OpenListNodeSucessor, cost);
 								bestFirstQueue.Update(OpenListNodeSucessor);
 							}
