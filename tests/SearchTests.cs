@@ -80,5 +80,31 @@ namespace Peltetra.Tests
             Assert.Throws<ResultNotFoundException>(() => AStar(Initial(2), 0).Search());
             Assert.Throws<ResultNotFoundException>(() => EnforcedHillClimbing(Initial(2), 0).Search());
         }
+    
+        [Fact]
+        public void ARelaxedPlanKeepsTheGoalsQueuedAfterAGoalThatIsAlsoAPrecondition()
+        {
+            // Facts a, g1, g2, g3; a is true, all the others are goals. Operators 0 and 1 turn a into g1
+            // and g2 on layer 1; operator 2 needs g1 and reaches g3 on layer 2. The relaxed plan takes all three.
+            Action[] actions =
+            {
+                new Action(0, new[] { 0 }, Action.NoVariables, null, Action.NoDeletions, new[] { 1 }, null),
+                new Action(1, new[] { 0 }, Action.NoVariables, null, Action.NoDeletions, new[] { 2 }, null),
+                new Action(2, new[] { 1 }, Action.NoVariables, null, Action.NoDeletions, new[] { 3 }, null),
+            };
+            int[][][][] table =
+            {
+                new[] { new[] { new[] { 1 } }, new[] { new[] { 1 } }, new[] { new[] { 0 } } },
+                new[] { new[] { new[] { 0 } }, new[] { new[] { 0 } }, new[] { new[] { 1 } } },
+                new[] { new[] { new[] { 0 } }, new[] { new[] { 0 } }, new[] { new[] { 0 } } },
+                new[] { new[] { new[] { 0 } }, new[] { new[] { 0 } }, new[] { new[] { 0 } } },
+            };
+            RelaxedPlanner relaxed = new RelaxedPlanner(4, actions, 3, new[] { 1, 1, 1 }, table, 3, new[] { 0b1110 });
+            State initial = new State(4, 0);
+            initial.Facts[0] = 1;
+            int[] helpful;
+            Assert.Equal(3f, new RelaxedPlanHeuristic(relaxed, new FunctionalStateCostProvider(new PlanLengthGetter())).GetHeuristicCost(initial, out helpful));
+            Assert.Equal(0b111, helpful[0]);
+        }
     }
 }

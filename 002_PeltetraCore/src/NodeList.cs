@@ -35,6 +35,15 @@ namespace Peltetra.Core {
             return true;
         }
 
+        internal bool Contains(T node) {
+            for (T listNode = FirstNode; listNode != null; listNode = listNode.Next) {
+                if (listNode == node) {
+                    return true;
+                }
+            }
+            return false;
+        }
+
         /// <summary>
         /// Restores the state of the current layer to its initial state by releasing all references to node objects
         /// contained by it.

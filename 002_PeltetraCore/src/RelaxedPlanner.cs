@@ -416,7 +416,7 @@ namespace Peltetra.Core {
                             sourceLayerNode = _factLayerNodes[index];
                             previousLayerIndex = sourceLayerNode.LayerIndex;
 
-                            if (previousLayerIndex != 0 && !sourceLayerNode.IsTrueAtTime(previousLayerLevel)) {
+                            if (previousLayerIndex != 0 && !sourceLayerNode.IsTrueAtTime(previousLayerLevel) && !_goalSets[previousLayerIndex].Contains(sourceLayerNode)) {
                                 _goalSets[previousLayerIndex].Add(sourceLayerNode);
                                 sourceLayerNode.Next = null;
                             }
