@@ -75,5 +75,21 @@ namespace Peltetra.Tests
         {
             Assert.Equal(new[] { "load box van depot", "drive van depot farm", "drive van farm market", "unload box van market" }, PlanFlyingDomain(XmlPlannerSearchAlgorithmId.Dijkstra));
         }
+    
+        static string CostEffect = "        <functionalEffects>\n          <operation symbol=\"+=\">\n            <operand><variable name=\"cost\" /></operand>\n            <operand><constant value=\"1\" /></operand>\n          </operation>\n        </functionalEffects>\n";
+
+        [Fact]
+        public void AFirstOperatorLeftWithNoActionsTakesNoRoomFromTheOthers()
+        {
+            // stay needs road(l, l), which no problem has, so all its actions are removed.
+            string domain = TestFiles.Modified("domain.xml", "      <operator name=\"drive\">",
+                "      <operator name=\"stay\">\n        <parameters><object type=\"place\" name=\"l\" /></parameters>\n" +
+                "        <facts><fact name=\"loop\" predicate=\"road\"><object name=\"l\" /><object name=\"l\" /></fact></facts>\n" +
+                "        <variables><variable name=\"cost\" function=\"cost\" /></variables>\n        <preconditions><fact name=\"loop\" /></preconditions>\n" +
+                CostEffect + "      </operator>\n      <operator name=\"drive\">");
+            string folder = TestFiles.NewFolder();
+            Planner(domain, TestFiles.Example("problem.xml"), folder).Plan();
+            Assert.Equal(new[] { "load box van depot", "drive van depot market", "unload box van market" }, ReadPlan(Path.Combine(folder, "plan.xml")));
+        }
     }
 }

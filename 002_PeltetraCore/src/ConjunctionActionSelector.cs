@@ -88,19 +88,12 @@ namespace Peltetra.Core {
                     }
                 }
 
-                bitestIndex = actionSelectionIndex;
-
                 // Worked case with operators of 40 and 10 actions: operator 0 fills word 0 and 8
                 // bits of word 1, so shiftMinusOne becomes 8; operator 1 then occupies bits 8 to
-                // 17 of word 1 and shiftMinusOne ends at 18.
-                if (actionRowBits == bitesCanBeFilled) {
-                    shiftMinusOne = 0;
-                    bitestIndex++;
-                } else if (actionRowBits > bitesCanBeFilled) {
-                    shiftMinusOne = actionRowBits - bitesCanBeFilled;
-                } else {
-                    shiftMinusOne += actionRowBits;
-                }
+                // 17 of word 1 and shiftMinusOne ends at 18. An operator with no precondition row
+                // or no action moves on by its action count all the same.
+                bitestIndex += (shiftMinusOne + actionRowLength) / 32;
+                shiftMinusOne = (shiftMinusOne + actionRowLength) % 32;
 
                 if (shiftMinusOne != 32 && shiftMinusOne != 0) {
                     actionSelectionList[bitestIndex] |= -1 << shiftMinusOne; //Leave the bits of the following operators unrestricted

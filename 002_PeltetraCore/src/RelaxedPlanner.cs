@@ -168,16 +168,9 @@ namespace Peltetra.Core {
                     }
                 }
 
-                bitestIndex = actionSelectionIndex;
-
-                if (actionRowLength == bitesCanBeFilled) {
-                    shiftMinusOne = 0;
-                    bitestIndex++;
-                } else if (actionRowLength > bitesCanBeFilled) {
-                    shiftMinusOne = actionRowLength - bitesCanBeFilled;
-                } else {
-                    shiftMinusOne += actionRowLength;
-                }
+                // Operators with no precondition row or no action move on by their action count too.
+                bitestIndex += (shiftMinusOne + actionCount) / 32;
+                shiftMinusOne = (shiftMinusOne + actionCount) % 32;
             }
         }
 
