@@ -91,5 +91,23 @@ namespace Peltetra.Tests
             Planner(domain, TestFiles.Example("problem.xml"), folder).Plan();
             Assert.Equal(new[] { "load box van depot", "drive van depot market", "unload box van market" }, ReadPlan(Path.Combine(folder, "plan.xml")));
         }
+    
+        [Fact]
+        public void AnActionWaitsForItsPreconditionsBesideOneTrueFromTheStart()
+        {
+            // unload also needs visited(l), which only drive adds and which holds for market from the start.
+            string domain = TranslationTests.VisitingDomain(
+                "</fact>\n        </facts>\n        <variables>\n          <variable name=\"cost\" function=\"cost\" />\n        </variables>\n        <preconditions><fact name=\"truck\" /><fact name=\"in\" /></preconditions>",
+                "</fact>\n          <fact name=\"here\" predicate=\"visited\"><object name=\"l\" /></fact>\n        </facts>\n        <variables>\n          <variable name=\"cost\" function=\"cost\" />\n        </variables>\n        <preconditions><fact name=\"truck\" /><fact name=\"in\" /><fact name=\"here\" /></preconditions>");
+            string problem = TestFiles.Modified("problem.xml",
+                "    </objects>", "      <object type=\"place\" name=\"farm\" />\n    </objects>",
+                "<object name=\"market\" /><object name=\"depot\" />", "<object name=\"farm\" /><object name=\"depot\" />",
+                "<object name=\"van\" /><object name=\"depot\" />", "<object name=\"van\" /><object name=\"farm\" />",
+                "    </facts>", "      <fact name=\"marketSeen\" predicate=\"visited\"><object name=\"market\" /></fact>\n    </facts>",
+                "<fact name=\"road1\" />\n", "<fact name=\"road1\" />\n      <fact name=\"marketSeen\" />\n");
+            string folder = TestFiles.NewFolder();
+            Planner(domain, problem, folder).Plan();
+            Assert.Equal(new[] { "drive van farm depot", "load box van depot", "drive van depot market", "unload box van market" }, ReadPlan(Path.Combine(folder, "plan.xml")));
+        }
     }
 }

@@ -67,12 +67,12 @@ namespace Peltetra.Tests
         }
 
         /// <summary>The example domain where drive also adds visited(to), a predicate nothing deletes.</summary>
-        static string VisitingDomain()
+        internal static string VisitingDomain(params string[] fromTo)
         {
-            return TestFiles.Modified("domain.xml",
+            return TestFiles.Modified("domain.xml", new[] {
                 "    </predicates>", "      <predicate name=\"visited\"><parameter type=\"place\" name=\"place\" /></predicate>\n    </predicates>",
                 "<object name=\"t\" /><object name=\"to\" /></fact>\n", "<object name=\"t\" /><object name=\"to\" /></fact>\n          <fact name=\"seen\" predicate=\"visited\"><object name=\"to\" /></fact>\n",
-                "<additions><fact name=\"there\" /></additions>", "<additions><fact name=\"there\" /><fact name=\"seen\" /></additions>");
+                "<additions><fact name=\"there\" /></additions>", "<additions><fact name=\"there\" /><fact name=\"seen\" /></additions>" }.Concat(fromTo).ToArray());
         }
 
         static void AssertPlansInThreeSteps(string domain, string problem)

@@ -212,7 +212,7 @@ namespace Peltetra.Core {
 
         /// <summary>
         /// Each fact is processed once, in the action layer whose index equals the fact's own
-        /// layer, so an action's counter rises once per reached fact and the action joins the layer
+        /// layer, so an action's counter rises once per reached precondition and the action joins the layer
         /// when its last precondition arrives. Difficulty sums those layer indexes: preconditions
         /// reached on fact layers 0 and 2 give 2.
         /// </summary>
@@ -222,7 +222,9 @@ namespace Peltetra.Core {
 
             SelectActions(factIndex);
             for (int i = 0; i < _actionCount; i++) {
-                if ((_actionSelectionList[i / 32] & (0x01 << (i % 32))) != 0) {
+                // A slot activated for all facts (a precondition true from the start and never
+                // deleted) is no precondition of the action, so only the action's own facts count.
+                if ((_actionSelectionList[i / 32] & (0x01 << (i % 32))) != 0 && Array.IndexOf(_actionLayerNodes[i].Action.Preconditions, factIndex) >= 0) {
                     actionLayerNode = _actionLayerNodes[i];
                     if (++actionLayerNode.ReachedPreconditionsCount == actionLayerNode.Action.Preconditions.Length) {
                         _lastActionLayer.Add(actionLayerNode);
