@@ -49,13 +49,12 @@ namespace Peltetra.Tests
             Planner(TestFiles.Example("domain.xml"), TestFiles.Example("problem.xml"), folder).Plan();
             Assert.Equal(new[] { "load box van depot", "drive van depot market", "unload box van market" }, ReadPlan(Path.Combine(folder, "plan.xml")));
         }
-    
-        /// <summary>
-        /// The example with roads from depot to farm to market and back to depot, and a fly operator that goes against
-        /// a road and costs 10; no precondition tests a variable, so states are told apart by their facts.
-        /// </summary>
-        static string[] PlanFlyingDomain(params XmlPlannerSearchAlgorithmId[] algorithms)
+
+        [Fact]
+        public void ACheaperPathToAnOpenStateKeepsItsOwnActions()
         {
+            // Roads go from depot to farm to market and back to depot; fly goes against a road and costs 10. No
+            // precondition tests a variable, so states are told apart by their facts.
             string text = File.ReadAllText(TestFiles.Example("domain.xml"));
             text = Regex.Replace(text, "<functionalPreconditions>.*?</functionalPreconditions>\\s*", "", RegexOptions.Singleline);
             int drive = text.IndexOf("      <operator name=\"drive\">"), load = text.IndexOf("      <operator name=\"load\">");
@@ -66,17 +65,9 @@ namespace Peltetra.Tests
                 "    </objects>", "      <object type=\"place\" name=\"farm\" />\n    </objects>",
                 "<object name=\"depot\" /><object name=\"market\" />", "<object name=\"depot\" /><object name=\"farm\" /></fact>\n      <fact name=\"road3\" predicate=\"road\"><object name=\"farm\" /><object name=\"market\" />",
                 "<fact name=\"road1\" />", "<fact name=\"road1\" /><fact name=\"road3\" />");
-            Planner(domain, problem, folder, algorithms).Plan();
-            return ReadPlan(Path.Combine(folder, "plan.xml"));
+            Planner(domain, problem, folder, XmlPlannerSearchAlgorithmId.Dijkstra).Plan();
+            Assert.Equal(new[] { "load box van depot", "drive van depot farm", "drive van farm market", "unload box van market" }, ReadPlan(Path.Combine(folder, "plan.xml")));
         }
-
-        [Fact]
-        public void ACheaperPathToAnOpenStateKeepsItsOwnActions()
-        {
-            Assert.Equal(new[] { "load box van depot", "drive van depot farm", "drive van farm market", "unload box van market" }, PlanFlyingDomain(XmlPlannerSearchAlgorithmId.Dijkstra));
-        }
-    
-        static string CostEffect = "        <functionalEffects>\n          <operation symbol=\"+=\">\n            <operand><variable name=\"cost\" /></operand>\n            <operand><constant value=\"1\" /></operand>\n          </operation>\n        </functionalEffects>\n";
 
         [Fact]
         public void AFirstOperatorLeftWithNoActionsTakesNoRoomFromTheOthers()
@@ -86,12 +77,13 @@ namespace Peltetra.Tests
                 "      <operator name=\"stay\">\n        <parameters><object type=\"place\" name=\"l\" /></parameters>\n" +
                 "        <facts><fact name=\"loop\" predicate=\"road\"><object name=\"l\" /><object name=\"l\" /></fact></facts>\n" +
                 "        <variables><variable name=\"cost\" function=\"cost\" /></variables>\n        <preconditions><fact name=\"loop\" /></preconditions>\n" +
-                CostEffect + "      </operator>\n      <operator name=\"drive\">");
+                "        <functionalEffects><operation symbol=\"+=\"><operand><variable name=\"cost\" /></operand><operand><constant value=\"1\" /></operand></operation></functionalEffects>\n" +
+                "      </operator>\n      <operator name=\"drive\">");
             string folder = TestFiles.NewFolder();
             Planner(domain, TestFiles.Example("problem.xml"), folder).Plan();
             Assert.Equal(new[] { "load box van depot", "drive van depot market", "unload box van market" }, ReadPlan(Path.Combine(folder, "plan.xml")));
         }
-    
+
         [Fact]
         public void AnActionWaitsForItsPreconditionsBesideOneTrueFromTheStart()
         {

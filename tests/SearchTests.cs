@@ -80,7 +80,7 @@ namespace Peltetra.Tests
             Assert.Throws<ResultNotFoundException>(() => AStar(Initial(2), 0).Search());
             Assert.Throws<ResultNotFoundException>(() => EnforcedHillClimbing(Initial(2), 0).Search());
         }
-    
+
         [Fact]
         public void ARelaxedPlanKeepsTheGoalsQueuedAfterAGoalThatIsAlsoAPrecondition()
         {

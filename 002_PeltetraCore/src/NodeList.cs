@@ -35,6 +35,10 @@ namespace Peltetra.Core {
             return true;
         }
 
+        /// <summary>
+        /// Tells whether the node is linked in the list, walking it from its first node.
+        /// </summary>
+        /// <param name="node">A node to look for.</param>
         internal bool Contains(T node) {
             for (T listNode = FirstNode; listNode != null; listNode = listNode.Next) {
                 if (listNode == node) {
