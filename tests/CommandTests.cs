@@ -104,6 +104,18 @@ namespace Peltetra.Tests
         }
 
         [Fact]
+        public void EnforcedHillClimbingTakesTheGoalWhenTheLastStepsAreFree()
+        {
+            string domain = File.ReadAllText(TestFiles.Example("domain.xml"));
+            int unload = domain.IndexOf("<operator name=\"unload\">", StringComparison.Ordinal);
+            TestFiles.Write(_folder, "domain.xml", domain.Substring(0, unload) + domain.Substring(unload).Replace("<constant value=\"1\" />", "<constant value=\"0\" />"));
+            Copy("problem.xml");
+            Run run = Start("-a", "EHC");
+            Assert.Equal(0, run.ExitCode);
+            Assert.Equal(new[] { "load box van depot", "drive van depot market", "unload box van market" }, PlannerTests.ReadPlan(Plan));
+        }
+
+        [Fact]
         public void MaxPlanLengthAndMaxTimeStopTheSearch()
         {
             Copy("domain.xml");

@@ -195,9 +195,7 @@ namespace Peltetra.Functional {
 
     /// <summary>
     /// Calculation returning a state slot divided by a fixed number, leaving the state unchanged.
-    /// Slot value 10 with constant 4 gives 2.5. The constructor takes the constant first even
-    /// though the slot is the left operand, which is the reverse of the multiplication and
-    /// subtraction classes.
+    /// Slot value 10 with constant 4 gives 2.5.
     /// </summary>
     [Serializable]
     [System.CLSCompliant(true)]
