@@ -203,6 +203,19 @@ namespace Peltetra.Tests
         }
 
         [Fact]
+        public void ARepeatedInitialFactIsShownAtItsLineBesideTheInequalityFacts()
+        {
+            Copy("domain.xml");
+            string problem = Copy("problem.xml", "<fact name=\"boxAtDepot\" />", "<fact name=\"boxAtDepot\" />\n      <fact name=\"vanStillAtDepot\" />");
+            File.WriteAllText(problem, File.ReadAllText(problem).Replace("</facts>", "  <fact name=\"vanStillAtDepot\" predicate=\"truckAt\"><object name=\"van\" /><object name=\"depot\" /></fact>\n    </facts>"));
+            int line = Array.FindIndex(File.ReadAllLines(problem), text => text.Contains("<fact name=\"vanStillAtDepot\" />")) + 1;
+            Run run = Start();
+            Assert.Equal(-3, run.ExitCode);
+            Assert.Contains("Initial fact already present.", run.Error);
+            Assert.Contains("problem.xml(" + line + ",8)", run.Error);
+        }
+
+        [Fact]
         public void WarningsCanBeHiddenOrTreatedAsErrors()
         {
             Copy("domain.xml", "<function name=\"cost\" />", "<function name=\"cost\" /><function name=\"unused\" />");

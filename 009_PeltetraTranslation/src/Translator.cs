@@ -1910,7 +1910,7 @@ namespace Peltetra.Translation
 				}
 				catch (ArgumentException)
 				{
-					_messages.ProblemMessages.AddSemanticFatalError(_problem, MessageCode.InitialFactAlreadyPresent, initialFactIndex);
+					_messages.ProblemMessages.AddSemanticFatalError(_problem, MessageCode.InitialFactAlreadyPresent, initialFactIndex - initialFactCount + _problem.InitialFactCount); //The inequality facts come first.
 				}
 
 				info = initialFact.PredicateInfo;
