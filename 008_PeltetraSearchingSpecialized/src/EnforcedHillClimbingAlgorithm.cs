@@ -1,12 +1,12 @@
 /*
- * Searches forward from the initial state by enforced hill climbing: from the current state it
- * runs a breadth-first round until it finds a state that the goal verifier accepts or whose
- * relaxed-plan estimate is strictly below the best so far, jumps there, and repeats until the goal
- * verifier accepts. Each round first expands only helpful actions, those flagged in the last
- * relaxed plan's action list, and if that fails retries with every applicable action. The open list is a singly linked chain of nodes, and
- * a visited dictionary shared across all rounds of one Search keeps any state from being queued
- * twice. The best estimate and the helpful-action list are fields overwritten by every heuristic
- * call, so their values depend on call order.
+ * Searches forward from the initial state by enforced hill climbing: from the current state it runs
+ * a breadth-first round until it finds a state that the goal verifier accepts or whose relaxed-plan
+ * estimate is strictly below the best so far, jumps there, and repeats until the goal verifier
+ * accepts. Each round first expands only helpful actions, those flagged in the last relaxed plan's
+ * action list, and if that fails retries with every applicable action. The open list is a singly
+ * linked chain of nodes, and a visited dictionary shared across all rounds of one Search keeps any
+ * state from being queued twice. The best estimate and the helpful-action list are fields
+ * overwritten by every heuristic call, so their values depend on call order.
  */
 using System;
 using System.Collections.Generic;
@@ -230,12 +230,12 @@ namespace Peltetra.Searching.Specialized {
 		}
 
 		/// <summary>
-		/// One breadth-first round: clears the open list but keeps the visited set, expands the
-		/// state without goal-deletion pruning, then evaluates queued states in FIFO order. The
-		/// first that is a goal or whose estimate is strictly below _estimatedRemainingCost is
-		/// returned and its estimate becomes the new bound; with bound 5 and successors scoring 5,
-		/// 6 and 4, the third is returned and the bound becomes 4. Each evaluation overwrites _relaxedPlanActionList, so a successor's
-		/// own relaxed plan picks the helpful actions used to expand it.
+		/// One breadth-first round: clears the open list but keeps the visited set, expands the state
+		/// without goal-deletion pruning, then evaluates queued states in FIFO order. The first that
+		/// is a goal or whose estimate is strictly below _estimatedRemainingCost is returned and its
+		/// estimate becomes the new bound; with bound 5 and successors scoring 5, 6 and 4, the third
+		/// is returned and the bound becomes 4. Each evaluation overwrites _relaxedPlanActionList, so
+		/// a successor's own relaxed plan picks the helpful actions used to expand it.
 		/// </summary>
 		private State SearchForBetterState(State state) {
 			float successorHeuristicCost;
