@@ -51,7 +51,7 @@ namespace Peltetra.Translation
                     if (_isAddition)
                         messages.AddSemanticError(source, MessageCode.FactPreconditionAlreadyAdded, position);
 
-                    _isPrecondition = !_isPrecondition && !_isAddition;
+                    _isPrecondition = _isPrecondition || !_isAddition;
 
                     break;
                 }

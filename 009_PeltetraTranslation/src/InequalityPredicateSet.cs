@@ -41,11 +41,11 @@ namespace Peltetra.Translation
             }
         }
 
-        public void Contains(TPred predicateId)
+        public bool Contains(TPred predicateId)
         {
             try
             {
-                _predicates.ContainsKey(predicateId);
+                return _predicates.ContainsKey(predicateId);
             }
             catch (ArgumentNullException)
             {

@@ -370,7 +370,7 @@ namespace Peltetra.Translation {
             _actionIdsOffset = Signature.InstanceIdOffset;
             var conditionalPositions = new bool[Variables.Length];
             GeneratePrecondition(globalVariables, conditionalPositions);
-            GenerateEffect(globalVariables, new bool[Variables.Length]);
+            GenerateEffect(globalVariables, conditionalPositions);
             foreach (var argument in _arguments) {
                 argument.InitValue();
             }

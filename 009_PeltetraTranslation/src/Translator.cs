@@ -220,6 +220,7 @@ namespace Peltetra.Translation
 						else
 						{
 							typeInfo.Id = coherentTypeCount;
+							_typeSources[coherentTypeCount] = type;
 						}
 					}
 					else
@@ -413,7 +414,7 @@ namespace Peltetra.Translation
 			{
 				parameterTypeIds = new int[parameterCount];
 			}
-			catch (IndexOutOfRangeException)
+			catch (OverflowException)
 			{
 				messages.AddSyntacticFatalError(source, MessageCode.InvalidParameterCount);
 			}
@@ -450,7 +451,8 @@ namespace Peltetra.Translation
 				}
 				try
 				{
-					arguments.Add(parameter.Id, new SourceValuePair<IObject<TType, TObj>, Argument<TObj>>/*!*/(parameter, argumentForNull));
+					if (parameter != null)
+						arguments.Add(parameter.Id, new SourceValuePair<IObject<TType, TObj>, Argument<TObj>>/*!*/(parameter, argumentForNull));
 				}
 				catch (ArgumentException)
 				{
