@@ -90,6 +90,7 @@ namespace Peltetra.Searching
 				{
 					if (!closedStates.ContainsKey(successor))
 					{
+						_parentSetter.SetParent(successor, state);
 						float cost = _costCalculator.GetCost(successor);
 						if (nodes.TryGetValue(successor, out OpenListNodeSucessor))
 						{
