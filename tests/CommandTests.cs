@@ -186,6 +186,13 @@ namespace Peltetra.Tests
             string[] lines = run.Error.Split(Environment.NewLine);
             int caret = Array.FindIndex(lines, line => line.TrimStart().StartsWith("^"));
             Assert.Contains("<operation symbol=\"ge\">", lines[caret - 1]);
+
+            // On a line wider than the console the excerpt still holds the position and the caret stands under it.
+            Copy("domain.xml", "symbol=\"gt=\">\n            <operand><variable name=\"fuel\" /></operand>\n            <operand><constant value=\"1\" /></operand>\n          </operation>",
+                "symbol=\"ge\"><operand><variable name=\"fuel\" /></operand><operand><constant value=\"1\" /></operand></operation>");
+            lines = Start().Error.Split(Environment.NewLine);
+            caret = Array.FindIndex(lines, line => line.TrimStart().StartsWith("^"));
+            Assert.Equal(lines[caret - 1].IndexOf("symbol"), lines[caret].IndexOf('^'));
         }
 
         [Fact]

@@ -967,7 +967,7 @@ namespace Peltetra.Planning.Xml.Command
 
         private string GetTime(TimeSpan time)
         {
-            var minutes = time.Minutes;
+            var minutes = (int)time.TotalMinutes;
             var seconds = time.Seconds;
             var milliseconds = time.Milliseconds;
             string formattedMinutes = null;

@@ -121,7 +121,7 @@ namespace Peltetra.Planning.Xml.Command
                     String argument = arguments[index];
                     if (argument == null)
                     {
-                        throw new ArgumentException("arguments", this._resources.GetNullArgument(index));
+                        throw new ArgumentException(this._resources.GetNullArgument(index), "arguments");
                     }
                 }
             }
@@ -1263,9 +1263,9 @@ namespace Peltetra.Planning.Xml.Command
                 Int32 consoleWindowWidth = Console.WindowWidth - MessageTab.Length;
                 Int32 consoleRelativeLinePosition = 0;
 
-                if (lineLength > consoleWindowWidth)
+                if (consoleWindowWidth > 0 && lineLength > consoleWindowWidth)
                 {
-                    Int32 lengthToTake = (lineLength - consoleWindowWidth) / 2;
+                    Int32 lengthToTake = Math.Min(Math.Max(linePosition - 1 - consoleWindowWidth / 2, 0), lineLength - consoleWindowWidth);
                     consoleRelativeLinePosition = lengthToTake;
                     line = line.Substring(consoleRelativeLinePosition, consoleWindowWidth);
                 }
@@ -1408,10 +1408,10 @@ namespace Peltetra.Planning.Xml.Command
 
         private void ExportFile(Stream schema, String path)
         {
-            TextWriter writer = this.OpenWrite(path);
+            using TextWriter writer = this.OpenWrite(path);
             if (writer != null)
             {
-                TextReader reader = new StreamReader(schema);
+                using TextReader reader = new StreamReader(schema);
                 
                 String line = reader.ReadLine();
                 if (line != null)

@@ -49,6 +49,8 @@ namespace Peltetra.Planning.Xml.Command {
                     return XmlPlannerCommandAlgorithm.AStar;
                 case XmlPlannerSearchAlgorithmId.BeamSearch:
                     return XmlPlannerCommandAlgorithm.BeamSearch;
+                case XmlPlannerSearchAlgorithmId.Dijkstra:
+                    return XmlPlannerCommandAlgorithm.Dijkstra;
                 case XmlPlannerSearchAlgorithmId.EnforcedHillClimbing:
                     return XmlPlannerCommandAlgorithm.EnforcedHillClimbing;
                 case XmlPlannerSearchAlgorithmId.HillClimbing:
