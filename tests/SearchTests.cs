@@ -57,6 +57,30 @@ namespace Peltetra.Tests
                 FactCount, Actions, 2, PreconditionCounts, ActionCounts, Table, 1, goals, new FactsOnlyStateEqualityComparer());
         }
 
+        /// <summary>Enforced hill climbing over operators of one action each, given as { preconditions, additions, deletions }.</summary>
+        static List<int> EnforcedHillClimbingPlan(int factCount, int initial, int goal, params int[][][] operators)
+        {
+            int n = operators.Length;
+            Action[] actions = new Action[n];
+            int[][][][] table = new int[factCount][][][];
+            for (int a = 0; a < n; a++)
+            {
+                actions[a] = new Action(a, operators[a][0], Action.NoVariables, null, operators[a][2], operators[a][1], null);
+            }
+            for (int f = 0; f < factCount; f++)
+            {
+                table[f] = Array.ConvertAll(operators, o => Array.ConvertAll(o[0], p => new[] { p == f ? 1 : 0 }));
+            }
+            int[] goals = { goal };
+            int[] ones = Array.ConvertAll(operators, o => 1);
+            State state = new State(factCount, 0);
+            state.Facts[0] = initial;
+            return PlanOf(new EnforcedHillClimbingAlgorithm(
+                new ConstantInitialStateProvider<State>(state), new GoalStateVerifier(null, goals, null),
+                new FunctionalStateCostProvider(new PlanLengthGetter()), factCount, actions, n,
+                Array.ConvertAll(operators, o => o[0].Length), ones, table, System.Numerics.BitOperations.PopCount((uint)goal), goals, new FactsOnlyStateEqualityComparer()).Search());
+        }
+
         static List<int> PlanOf(State state)
         {
             List<int> plan = new List<int>();
@@ -72,6 +96,22 @@ namespace Peltetra.Tests
         {
             Assert.Equal(new[] { 0, 1 }, PlanOf(AStar(Initial(0), 2).Search()));
             Assert.Equal(new[] { 0, 1 }, PlanOf(EnforcedHillClimbing(Initial(0), 2).Search()));
+        }
+
+        [Fact]
+        public void EnforcedHillClimbingSearchesAgainTheStatesThatAFailedExpansionOrRoundLeft()
+        {
+            int[] none = new int[0];
+            // A pruned expansion takes the successors it had queued out of the visited set.
+            Assert.Equal(new[] { 4, 1 }, EnforcedHillClimbingPlan(4, 0b1100, 0b0110,
+                new[] { new[] { 2 }, new[] { 0, 3 }, new[] { 1 } }, new[] { new[] { 0 }, new[] { 1 }, new[] { 0, 3 } },
+                new[] { new[] { 3, 2 }, new[] { 1, 0 }, new[] { 3, 2 } }, new[] { new[] { 3, 0 }, new[] { 1 }, none },
+                new[] { new[] { 3 }, new[] { 0 }, new[] { 3 } }));
+            // The round with every action searches again the states that the failed helpful-only round reached.
+            Assert.Equal(new[] { 1, 3 }, EnforcedHillClimbingPlan(4, 0b0100, 0b0110,
+                new[] { new[] { 0 }, new[] { 3, 2 }, new[] { 0 } }, new[] { new[] { 2 }, new[] { 0 }, new[] { 2, 3 } },
+                new[] { new[] { 0 }, new[] { 1 }, new[] { 0 } }, new[] { new[] { 0 }, new[] { 2, 1 }, new[] { 3 } },
+                new[] { new[] { 1 }, new[] { 3, 0 }, new[] { 1 } }));
         }
 
         [Fact]

@@ -5,8 +5,9 @@
  * accepts. Each round first expands only helpful actions, those flagged in the last relaxed plan's
  * action list, and if that fails retries with every applicable action. The open list is a singly
  * linked chain of nodes, and a visited dictionary shared across all rounds of one Search keeps any
- * state from being queued twice. The best estimate and the helpful-action list are fields
- * overwritten by every heuristic call, so their values depend on call order.
+ * state from being queued twice, but for those of a failed helpful-only round, which the retry
+ * queues again. The best estimate and the helpful-action list are fields overwritten by every
+ * heuristic call, so their values depend on call order.
  */
 using System;
 using System.Collections.Generic;
@@ -158,7 +159,7 @@ namespace Peltetra.Searching.Specialized {
 		/// Builds a chain of unseen successors of the state, then appends it to the end of the
 		/// shared open list. With useAddedGoalDeletion set, it returns false as soon as a selected
 		/// action would delete a goal fact already true in the state, and the chain built so far is
-		/// dropped.
+		/// dropped and its states taken out of the visited set.
 		/// </summary>
 		private bool AddSuccessorsToOpenList(State state, bool useAddedGoalDeletion) {
 			EnforcedHillClimbingNode firstOpenListNode = null;
@@ -190,6 +191,9 @@ namespace Peltetra.Searching.Specialized {
 							action = _actions[actionId];
 							if (useAddedGoalDeletion) {
 								if (hasGoalIds && Deletes(action, goalIds)) {
+									for (var node = firstOpenListNode; node != null; node = node.Next) {
+										_visitedStates.Remove(node.State);
+									}
 									return false;
 								}
 							}
@@ -286,14 +290,19 @@ namespace Peltetra.Searching.Specialized {
 					do {
 						// Algoritmada ilk önce goal durumunu false yapmadan en uygun helpful actionları seçmeye çalış.
 						_useHelpfulActionsOnly = true;
+						var visitedStates = new List<State>(_visitedStates.Keys);
 
 						var successor = SearchForBetterState(state);
 						if (successor == null) {
 							// Eğer yukarıdaki kısım sonuç üretmezse helpful olmayan actionlarıda kullanarak ara.
 							// Pddl'deki FF kısmı
 							_useHelpfulActionsOnly = false;
-							// The visited set is not cleared between the two rounds, so states
-							// reached in the failed helpful round are not queued again here.
+							// The visited set goes back to what it held before the failed helpful
+							// round, so the states that round reached are searched again here.
+							_visitedStates.Clear( );
+							foreach (var visitedState in visitedStates) {
+								_visitedStates.Add(visitedState, visitedState);
+							}
 							successor = SearchForBetterState(state);
 						}
 						if (successor == null) {
