@@ -29,8 +29,14 @@ namespace Peltetra.Planning.Xml
       {
         this._reader = new XmlTextReader(File.OpenRead(this._path));
         this._reader.XmlResolver = null;
-        Load(this._reader);
-        this._reader.Close();
+        try
+        {
+          Load(this._reader);
+        }
+        finally
+        {
+          this._reader.Close();
+        }
         this._loaded = true;
       }
     }

@@ -390,6 +390,10 @@ namespace Peltetra.Planning.Xml
             }
             set
             {
+                if (value == null)
+                {
+                    throw new ArgumentNullException("value", _resources.NullType);
+                }
                 if (value.Length == 0)
                 {
                     throw new ArgumentException(_resources.EmptyType, "value");

@@ -97,7 +97,7 @@ namespace Peltetra.Planning.Xml
             Boolean temp = !_planner.Canceled;
             if (temp)
             {
-                Stream outputStream = _fileManager.OpenWrite(
+                using Stream outputStream = _fileManager.OpenWrite(
                     _planner.OutputPath,
                     _planner.OverwriteOutput);
                 temp = (outputStream != null) && !_planner.Canceled;
