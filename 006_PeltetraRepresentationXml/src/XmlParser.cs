@@ -219,6 +219,7 @@ namespace Peltetra.Representation.Xml
                 this._errors.Add(stream, innerSchemaException.LineNumber, innerSchemaException.LinePosition, message);
                 return;
             }
+            this.CloseStreams();
             throw new RepresentationException(exception);
         }
 
@@ -242,6 +243,7 @@ namespace Peltetra.Representation.Xml
             }
             catch (Exception e)
             {
+                this.CloseStreams();
                 throw new RepresentationException(e);
             }
             return ret;
