@@ -142,21 +142,23 @@ namespace Peltetra.Tests
             Assert.False(translator.InequalityPredicates.Contains("notEqual"));
         }
 
-        [Fact]
-        public void AVariableThatAnEffectReadsTellsStatesApart()
+        [Theory]
+        [InlineData("<operation symbol=\"*\"><operand><variable name=\"rate\" /></operand><operand><constant value=\"2\" /></operand></operation>", "1", "0.5")]
+        [InlineData("<variable name=\"rate\" />", "2", "1")]
+        public void AVariableThatAnEffectReadsTellsStatesApart(string burnt, string rate, string tunedRate)
         {
-            // drive burns rate * 2 fuel and needs 2; only after tune halves the rate can the van drive there and back.
+            // drive burns fuel by the rate and needs 2; only after tune lowers the rate can the van drive there and back.
             string domain = TestFiles.Modified("domain.xml",
                 "<function name=\"cost\" />", "<function name=\"cost\" /><function name=\"rate\" />",
                 "<variable name=\"cost\" function=\"cost\" />\n        </variables>\n        <preconditions><fact name=\"road\" />", "<variable name=\"cost\" function=\"cost\" /><variable name=\"rate\" function=\"rate\" />\n        </variables>\n        <preconditions><fact name=\"road\" />",
                 "<constant value=\"1\" /></operand>\n          </operation>\n        </functionalPreconditions>", "<constant value=\"2\" /></operand>\n          </operation>\n        </functionalPreconditions>",
-                "<operand><constant value=\"1\" /></operand>\n          </operation>\n          <operation symbol=\"+=\">", "<operand><operation symbol=\"*\"><operand><variable name=\"rate\" /></operand><operand><constant value=\"2\" /></operand></operation></operand>\n          </operation>\n          <operation symbol=\"+=\">",
+                "<operand><constant value=\"1\" /></operand>\n          </operation>\n          <operation symbol=\"+=\">", "<operand>" + burnt + "</operand>\n          </operation>\n          <operation symbol=\"+=\">",
                 "      <operator name=\"load\">", "      <operator name=\"tune\"><variables><variable name=\"rate\" function=\"rate\" /></variables>\n" +
-                "        <functionalEffects><operation symbol=\"=\"><operand><variable name=\"rate\" /></operand><operand><constant value=\"0.5\" /></operand></operation></functionalEffects></operator>\n      <operator name=\"load\">");
+                "        <functionalEffects><operation symbol=\"=\"><operand><variable name=\"rate\" /></operand><operand><constant value=\"" + tunedRate + "\" /></operand></operation></functionalEffects></operator>\n      <operator name=\"load\">");
             string problem = TestFiles.Modified("problem.xml",
                 "<variable name=\"cost\" function=\"cost\" />", "<variable name=\"cost\" function=\"cost\" /><variable name=\"rate\" function=\"rate\" />",
                 "<object name=\"van\" /><object name=\"depot\" />", "<object name=\"van\" /><object name=\"market\" />",
-                "    </functionalInitializations>", "<operation symbol=\"=\"><operand><variable name=\"rate\" /></operand><operand><constant value=\"1\" /></operand></operation>\n    </functionalInitializations>");
+                "    </functionalInitializations>", "<operation symbol=\"=\"><operand><variable name=\"rate\" /></operand><operand><constant value=\"" + rate + "\" /></operand></operation>\n    </functionalInitializations>");
             string folder = TestFiles.NewFolder();
             PlannerTests.Planner(domain, problem, folder, Peltetra.Planning.Xml.XmlPlannerSearchAlgorithmId.AStar).Plan();
             Assert.Equal(new[] { "tune", "drive van market depot", "load box van depot", "drive van depot market", "unload box van market" }, PlannerTests.ReadPlan(Path.Combine(folder, "plan.xml")));

@@ -1116,6 +1116,10 @@ namespace Peltetra.Translation
                     }
                     return GetActionVariableConstantEffect();
                 case OperandType.Variable:
+                    if (!_rightOperand.IsGlobalVariable)
+                    {
+                        conditionalVariables[_rightOperand.VariableIndex] = true;
+                    }
                     if (_rightOperand.IsGlobalVariable)
                     {
                         if (_leftOperand.IsGlobalVariable)
