@@ -133,11 +133,11 @@ namespace Peltetra.Planning.Xml.Command
             this._planner.SearchAlgorithmSelected += new EventHandler<XmlPlannerSearchAlgorithmSelectedEventArgs>(this.Planner_SearchAlgorithmSelected);
 
             this._planner.RootTypeEnabled = true;
-            this._planner.DomainPath = "domain.xml";
-            this._planner.ProblemPath = "problem.xml";
-            this._planner.OutputPath = "plan.xml";
+            this._planner.DomainPath = XmlPlannerCommandDefaultValue.Domain;
+            this._planner.ProblemPath = XmlPlannerCommandDefaultValue.Problem;
+            this._planner.OutputPath = XmlPlannerCommandDefaultValue.Out;
 
-            this._rootInequality = "notEqual";
+            this._rootInequality = XmlPlannerCommandDefaultValue.RootInequality;
 
             XmlPlannerSearchAlgorithmSequence algorithms = this._planner.SearchAlgorithms;
             algorithms.ReplaceAllBy(XmlPlannerSearchAlgorithmId.EnforcedHillClimbing);
@@ -479,7 +479,7 @@ namespace Peltetra.Planning.Xml.Command
             {
                 Int32 maxPlanLength = Int32.Parse(argumentManager.ExtractArgument(), Resources.English);
 
-                if (maxPlanLength >= 1)
+                if (maxPlanLength >= XmlPlannerCommandMinimumValue.MaxPlanLength)
                 {
                     this._planner.MaxPlanLength = maxPlanLength;
                     this._planner.MaxPlanLengthEnabled = true;
@@ -514,7 +514,7 @@ namespace Peltetra.Planning.Xml.Command
             {
                 Int64 maxTime = Int64.Parse(argumentManager.ExtractArgument(), Resources.English);
 
-                if (maxTime >= 1)
+                if (maxTime >= XmlPlannerCommandMinimumValue.MaxTime)
                 {
                     this._planner.MaxTime = maxTime;
                     this._planner.MaxTimeEnabled = true;
@@ -611,11 +611,11 @@ namespace Peltetra.Planning.Xml.Command
             {
                 String encoding = argumentManager.ExtractArgument();
 
-                if (encoding.Equals("problem", StringComparison.InvariantCultureIgnoreCase))
+                if (encoding.Equals(XmlPlannerCommandEncoding.Problem, StringComparison.InvariantCultureIgnoreCase))
                 {
                     this._planner.OutputEncodingSource = XmlPlannerOutputEncodingSource.Problem;
                 }
-                else if (encoding.Equals("domain", StringComparison.InvariantCultureIgnoreCase))
+                else if (encoding.Equals(XmlPlannerCommandEncoding.Domain, StringComparison.InvariantCultureIgnoreCase))
                 {
                     this._planner.OutputEncodingSource = XmlPlannerOutputEncodingSource.Domain;
                 }
@@ -972,22 +972,22 @@ namespace Peltetra.Planning.Xml.Command
             String algorithmTab = helpTab + tabIncrement;
 
             Console.Write(helpTab);
-            WriteLines(algorithmTab, this._resources.GetDefaultFirstAlgorithmEnumHelp("EnforcedHillClimbing", this._resources.EnforcedHillClimbingName, "EHC"), lineWidth);
+            WriteLines(algorithmTab, this._resources.GetDefaultFirstAlgorithmEnumHelp(XmlPlannerCommandAlgorithm.EnforcedHillClimbing, this._resources.EnforcedHillClimbingName, XmlPlannerCommandShortAlgorithm.EnforcedHillClimbing), lineWidth);
             
             Console.Write(helpTab);
-            WriteLines(algorithmTab, this._resources.GetDefaultSecondAlgorithmEnumHelp("AStar", this._resources.AStarName), lineWidth);
+            WriteLines(algorithmTab, this._resources.GetDefaultSecondAlgorithmEnumHelp(XmlPlannerCommandAlgorithm.AStar, this._resources.AStarName), lineWidth);
 
             Console.Write(helpTab);
-            WriteLines(algorithmTab, this._resources.GetAlgorithmEnumHelp("WeightedAStar", this._resources.WeightedAStarName, "WAStar"), lineWidth);
+            WriteLines(algorithmTab, this._resources.GetAlgorithmEnumHelp(XmlPlannerCommandAlgorithm.WeightedAStar, this._resources.WeightedAStarName, XmlPlannerCommandShortAlgorithm.WeightedAStar), lineWidth);
 
             Console.Write(helpTab);
-            WriteLines(algorithmTab, this._resources.GetAlgorithmEnumHelp("Dijkstra", this._resources.DijkstraName), lineWidth);
+            WriteLines(algorithmTab, this._resources.GetAlgorithmEnumHelp(XmlPlannerCommandAlgorithm.Dijkstra, this._resources.DijkstraName), lineWidth);
 
             Console.Write(helpTab);
-            WriteLines(algorithmTab, this._resources.GetAlgorithmEnumHelp("BeamSearch", this._resources.BeamSearchName, "BS"), lineWidth);
+            WriteLines(algorithmTab, this._resources.GetAlgorithmEnumHelp(XmlPlannerCommandAlgorithm.BeamSearch, this._resources.BeamSearchName, XmlPlannerCommandShortAlgorithm.BeamSearch), lineWidth);
 
             Console.Write(helpTab);
-            WriteLines(algorithmTab, this._resources.GetAlgorithmEnumHelp("HillClimbing", this._resources.HillClimbingName, "HC"), lineWidth);
+            WriteLines(algorithmTab, this._resources.GetAlgorithmEnumHelp(XmlPlannerCommandAlgorithm.HillClimbing, this._resources.HillClimbingName, XmlPlannerCommandShortAlgorithm.HillClimbing), lineWidth);
 
             Console.Write(helpTab);
             XmlPlannerCommand.WriteLines(helpTab, this._resources.AlgorithmUseHelp, lineWidth);
@@ -1012,10 +1012,10 @@ namespace Peltetra.Planning.Xml.Command
             String encodingTab = helpTab + tabIncrement;
 
             Console.Write(helpTab);
-            WriteLines(encodingTab, this._resources.GetDefaultEncodingEnumHelp(XmlPlannerCommand.Capitalize("problem"), this._resources.ProblemEncodingEnumHelp), lineWidth);
+            WriteLines(encodingTab, this._resources.GetDefaultEncodingEnumHelp(XmlPlannerCommand.Capitalize(XmlPlannerCommandEncoding.Problem), this._resources.ProblemEncodingEnumHelp), lineWidth);
 
             Console.Write(helpTab);
-            WriteLines(encodingTab, Resources.GetEncodingEnumHelp(XmlPlannerCommand.Capitalize("domain"), this._resources.DomainEncodingEnumHelp), lineWidth);
+            WriteLines(encodingTab, Resources.GetEncodingEnumHelp(XmlPlannerCommand.Capitalize(XmlPlannerCommandEncoding.Domain), this._resources.DomainEncodingEnumHelp), lineWidth);
 
             Console.Write(helpTab);
             WriteLines(encodingTab, Resources.GetEncodingEnumHelp(this._resources.XmlEncodingName, this._resources.CustomEncodingEnumHelp), lineWidth);
@@ -1073,9 +1073,9 @@ namespace Peltetra.Planning.Xml.Command
             Int32 secondColumnWidth = Console.WindowWidth - firstColumnWidth - Environment.NewLine.Length;
             String helpTab = String.Empty.PadLeft(firstColumnWidth);
 
-            this.ShowOptionHelp(domainOption, firstColumnWidth, helpTab, this._resources.DomainHelp, secondColumnWidth, XmlPlannerCommandShortOption.Domain, "domain.xml", true);
-            this.ShowOptionHelp(problemOption, firstColumnWidth, helpTab, this._resources.ProblemHelp, secondColumnWidth, XmlPlannerCommandShortOption.Problem, "problem.xml", true);
-            this.ShowOptionHelp(outOption, firstColumnWidth, helpTab, this._resources.OutHelp, secondColumnWidth, XmlPlannerCommandShortOption.Out, "plan.xml", true);
+            this.ShowOptionHelp(domainOption, firstColumnWidth, helpTab, this._resources.DomainHelp, secondColumnWidth, XmlPlannerCommandShortOption.Domain, XmlPlannerCommandDefaultValue.Domain, true);
+            this.ShowOptionHelp(problemOption, firstColumnWidth, helpTab, this._resources.ProblemHelp, secondColumnWidth, XmlPlannerCommandShortOption.Problem, XmlPlannerCommandDefaultValue.Problem, true);
+            this.ShowOptionHelp(outOption, firstColumnWidth, helpTab, this._resources.OutHelp, secondColumnWidth, XmlPlannerCommandShortOption.Out, XmlPlannerCommandDefaultValue.Out, true);
 
             XmlPlannerCommand.ShowOptionHelp(XmlPlannerCommandOption.Overwrite, firstColumnWidth, helpTab, this._resources.OverwriteHelp, secondColumnWidth);
             XmlPlannerCommand.ShowOptionHelp(maxPlanLengthOption, firstColumnWidth, helpTab, this._resources.MaxPlanLengthHelp, secondColumnWidth);
@@ -1084,16 +1084,16 @@ namespace Peltetra.Planning.Xml.Command
             this.ShowOptionHelp(algorithmOption, firstColumnWidth, helpTab, this._resources.AlgorithmHelp, secondColumnWidth, XmlPlannerCommandShortOption.Algorithm, false);
             this.ShowAlgorithmEnumHelp(helpTab, secondColumnWidth);
 
-            this.ShowOptionHelp(beamWidthOption, firstColumnWidth, helpTab, this._resources.BeamWidthHelp, secondColumnWidth, XmlPlannerCommandShortOption.BeamWidth, 2.ToString(Resources.English), false);
+            this.ShowOptionHelp(beamWidthOption, firstColumnWidth, helpTab, this._resources.BeamWidthHelp, secondColumnWidth, XmlPlannerCommandShortOption.BeamWidth, XmlPlannerCommandDefaultValue.BeamWidth.ToString(Resources.English), false);
             this.ShowAlgorithmOptionHelp(helpTab, secondColumnWidth, this._resources.BeamSearchName);
 
-            this.ShowOptionHelp(heuristicWeightOption, firstColumnWidth, helpTab, this._resources.HeuristicWeightHelp, secondColumnWidth, XmlPlannerCommandShortOption.HeuristicWeight, 2f.ToString(Resources.English), false);
+            this.ShowOptionHelp(heuristicWeightOption, firstColumnWidth, helpTab, this._resources.HeuristicWeightHelp, secondColumnWidth, XmlPlannerCommandShortOption.HeuristicWeight, XmlPlannerCommandDefaultValue.HeuristicWeight.ToString(Resources.English), false);
             this.ShowAlgorithmOptionHelp(helpTab, secondColumnWidth, this._resources.WeightedAStarName);
 
-            this.ShowOptionHelpDefault(rootTypeOption, firstColumnWidth, helpTab, this._resources.RootTypeHelp, secondColumnWidth, "object");
+            this.ShowOptionHelpDefault(rootTypeOption, firstColumnWidth, helpTab, this._resources.RootTypeHelp, secondColumnWidth, XmlPlannerCommandDefaultValue.RootType);
             XmlPlannerCommand.ShowOptionHelp(XmlPlannerCommandOption.NoRoot, firstColumnWidth, helpTab, this._resources.NoRootHelp, secondColumnWidth);
 
-            this.ShowOptionHelpDefault(rootInequalityOption, firstColumnWidth, helpTab, this._resources.RootInequalityHelp, secondColumnWidth, "notEqual");
+            this.ShowOptionHelpDefault(rootInequalityOption, firstColumnWidth, helpTab, this._resources.RootInequalityHelp, secondColumnWidth, XmlPlannerCommandDefaultValue.RootInequality);
             XmlPlannerCommand.ShowOptionHelp(XmlPlannerCommandOption.NoRootInequality, firstColumnWidth, helpTab, this._resources.NoRootInequalityHelp, secondColumnWidth);
 
             this.ShowOptionHelp(inequalityOption, firstColumnWidth, helpTab, this._resources.InequalityHelp, secondColumnWidth, XmlPlannerCommandShortOption.Inequality, true);
@@ -1117,12 +1117,12 @@ namespace Peltetra.Planning.Xml.Command
 
         private void ShowExitCodeHelp()
         {
-            Console.WriteLine("{0,2}: {1}", 0, this._resources.AllOkExitCodeHelp);
-            Console.WriteLine("{0,2}: {1}", -1, this._resources.PlanNotFoundExitCodeHelp);
-            Console.WriteLine("{0,2}: {1}", -2, this._resources.InvalidArgumentsExitCodeHelp);
-            Console.WriteLine("{0,2}: {1}", -3, this._resources.TranslationErrorExitCodeHelp);
-            Console.WriteLine("{0,2}: {1}", -4, this._resources.ExportErrorExitCodeHelp);
-            Console.WriteLine("{0,2}: {1}", -5, this._resources.InternalErrorExitCodeHelp);
+            Console.WriteLine("{0,2}: {1}", XmlPlannerCommandExitCode.AllOk, this._resources.AllOkExitCodeHelp);
+            Console.WriteLine("{0,2}: {1}", XmlPlannerCommandExitCode.PlanNotFound, this._resources.PlanNotFoundExitCodeHelp);
+            Console.WriteLine("{0,2}: {1}", XmlPlannerCommandExitCode.InvalidArguments, this._resources.InvalidArgumentsExitCodeHelp);
+            Console.WriteLine("{0,2}: {1}", XmlPlannerCommandExitCode.TranslationError, this._resources.TranslationErrorExitCodeHelp);
+            Console.WriteLine("{0,2}: {1}", XmlPlannerCommandExitCode.ExportError, this._resources.ExportErrorExitCodeHelp);
+            Console.WriteLine("{0,2}: {1}", XmlPlannerCommandExitCode.InternalError, this._resources.InternalErrorExitCodeHelp);
             Console.WriteLine();
         }
 
@@ -1141,9 +1141,9 @@ namespace Peltetra.Planning.Xml.Command
 
             Console.WriteLine("{0}:", this._resources.Examples);
             Console.WriteLine();
-            Console.WriteLine("{0} {1} {2}.xml {3} {4}.xml {5} {6}", XmlPlannerCommand.ExecutableName, XmlPlannerCommandShortOption.Problem, this._resources.DomainAndProblemExample, XmlPlannerCommandShortOption.Domain, this._resources.DomainAndProblemExample, XmlPlannerCommandShortOption.Encoding, "domain");
-            Console.WriteLine("{0} {1} {2} {3} 10 {4} {5} {6} {7} {8} {9}", XmlPlannerCommand.ExecutableName, XmlPlannerCommandShortOption.Algorithm, "BeamSearch", XmlPlannerCommandShortOption.BeamWidth, XmlPlannerCommandShortOption.Algorithm, "HillClimbing", XmlPlannerCommandShortOption.Encoding, Encoding.UTF8.WebName, XmlPlannerCommandShortOption.Language, Resources.English.ToString());
-            Console.WriteLine("{0} {1} {2}.xml {3} {4}.xml {5} {6}.xml {7} {8} {9} " + 2.5.ToString(Resources.English), XmlPlannerCommand.ExecutableName, XmlPlannerCommandShortOption.Domain, this._resources.DomainExample, XmlPlannerCommandShortOption.Problem, this._resources.ProblemExample, XmlPlannerCommandShortOption.Out, this._resources.OutExample, XmlPlannerCommandShortOption.Algorithm, "WAStar", XmlPlannerCommandShortOption.HeuristicWeight);
+            Console.WriteLine("{0} {1} {2}.xml {3} {4}.xml {5} {6}", XmlPlannerCommand.ExecutableName, XmlPlannerCommandShortOption.Problem, this._resources.DomainAndProblemExample, XmlPlannerCommandShortOption.Domain, this._resources.DomainAndProblemExample, XmlPlannerCommandShortOption.Encoding, XmlPlannerCommandEncoding.Domain);
+            Console.WriteLine("{0} {1} {2} {3} 10 {4} {5} {6} {7} {8} {9}", XmlPlannerCommand.ExecutableName, XmlPlannerCommandShortOption.Algorithm, XmlPlannerCommandAlgorithm.BeamSearch, XmlPlannerCommandShortOption.BeamWidth, XmlPlannerCommandShortOption.Algorithm, XmlPlannerCommandAlgorithm.HillClimbing, XmlPlannerCommandShortOption.Encoding, Encoding.UTF8.WebName, XmlPlannerCommandShortOption.Language, Resources.English.ToString());
+            Console.WriteLine("{0} {1} {2}.xml {3} {4}.xml {5} {6}.xml {7} {8} {9} " + 2.5.ToString(Resources.English), XmlPlannerCommand.ExecutableName, XmlPlannerCommandShortOption.Domain, this._resources.DomainExample, XmlPlannerCommandShortOption.Problem, this._resources.ProblemExample, XmlPlannerCommandShortOption.Out, this._resources.OutExample, XmlPlannerCommandShortOption.Algorithm, XmlPlannerCommandShortAlgorithm.WeightedAStar, XmlPlannerCommandShortOption.HeuristicWeight);
         }
 
         private Boolean ShowErrors(Int32 exitCode)
@@ -1333,7 +1333,7 @@ namespace Peltetra.Planning.Xml.Command
                 Console.WriteLine();
                 if (this._plannerMessages.TotalErrorCount > 0)
                 {
-                    Environment.ExitCode = -3;
+                    Environment.ExitCode = XmlPlannerCommandExitCode.TranslationError;
                 }
             }
 
@@ -1469,7 +1469,7 @@ namespace Peltetra.Planning.Xml.Command
                     this.ExportFile(XmlPlanner.GetLicense(), this._licenseExportPath);
                 }
 
-                if (!this.ShowErrors(-4))
+                if (!this.ShowErrors(XmlPlannerCommandExitCode.ExportError))
                 {
                     Console.WriteLine(this._resources.ExportDone);
                 }
@@ -1484,14 +1484,14 @@ namespace Peltetra.Planning.Xml.Command
             {
                 this._planner.Plan();
                 Console.WriteLine(this._resources.PlanFound);
-                Environment.ExitCode = 0;
+                Environment.ExitCode = XmlPlannerCommandExitCode.AllOk;
             }
             catch (XmlPlanNotFoundException)
             {
                 Console.WriteLine(this._resources.PlanNotFound);
-                if (Environment.ExitCode != -3)
+                if (Environment.ExitCode != XmlPlannerCommandExitCode.TranslationError)
                 {
-                    Environment.ExitCode = -1;
+                    Environment.ExitCode = XmlPlannerCommandExitCode.PlanNotFound;
                 }
             }
         }
@@ -1515,7 +1515,7 @@ namespace Peltetra.Planning.Xml.Command
                 {
                     this.ShowUsage();
                 }
-                else if (!this.ShowErrors(-2) && !this.ExportFiles())
+                else if (!this.ShowErrors(XmlPlannerCommandExitCode.InvalidArguments) && !this.ExportFiles())
                 {
                     this.ExecutePlanner();
                 }
@@ -1523,7 +1523,7 @@ namespace Peltetra.Planning.Xml.Command
             catch (Exception)
             {
                 Console.Error.WriteLine(this._resources.GetErrorMessage(this._resources.InternalError));
-                Environment.ExitCode = -5;
+                Environment.ExitCode = XmlPlannerCommandExitCode.InternalError;
             }
         }
         
