@@ -17,7 +17,7 @@ namespace Peltetra.Core {
         internal int LayerIndex;
 
         internal LayerNode() {
-            LayerIndex = -1;
+            LayerIndex = Layer<T>.NoIndex;
         }
 
         /// <summary>
@@ -26,7 +26,7 @@ namespace Peltetra.Core {
         /// </summary>
         internal override void Clear() {
             base.Clear();
-            LayerIndex = -1;
+            LayerIndex = Layer<T>.NoIndex;
         }
     }
 }

@@ -226,8 +226,7 @@ namespace Peltetra.Core {
             int hash = GetFactsOnlyHashCode();
 
             foreach (var variable in Variables) {
-                float v = variable;
-                hash = OverlappingAvoidanceRangeSize * hash + v.GetHashCode();
+                hash = OverlappingAvoidanceRangeSize * hash + variable.GetHashCode();
             }
 
             return hash;
@@ -301,13 +300,12 @@ namespace Peltetra.Core {
             buffer.Append("Variables: [");
             first = true;
             foreach (var variable in Variables) {
-                float v = variable;
                 if (first) {
                     first = false;
                 } else {
                     buffer.Append(", ");
                 }
-                buffer.Append(v);
+                buffer.Append(variable);
             }
             buffer.Append("]");
         }
