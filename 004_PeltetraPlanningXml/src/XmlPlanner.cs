@@ -302,10 +302,10 @@ namespace Peltetra.Planning.Xml
             }
             set
             {
-                if (value < 1)
+                if (value < XmlPlannerMinimumValue.MaxTime)
                 {
                     throw new ArgumentOutOfRangeException(
-                        "value", _resources.GetMaxTimeOutOfRange(1L));
+                        "value", _resources.GetMaxTimeOutOfRange(XmlPlannerMinimumValue.MaxTime));
                 }
                 _maxTime = value;
             }
@@ -342,10 +342,10 @@ namespace Peltetra.Planning.Xml
             }
             set
             {
-                if (value < 1)
+                if (value < XmlPlannerMinimumValue.MaxPlanLength)
                 {
                     throw new ArgumentOutOfRangeException(
-                        "value", _resources.GetMaxPlanLengthOutOfRange(1));
+                        "value", _resources.GetMaxPlanLengthOutOfRange(XmlPlannerMinimumValue.MaxPlanLength));
                 }
                 _maxPlanLength = value;
             }
@@ -456,25 +456,25 @@ namespace Peltetra.Planning.Xml
 
             _resources = new Resources();
 
-            _domainPath = "domain.xml";
-            _problemPath = "problem.xml";
+            _domainPath = XmlPlannerDefaultValue.DomainPath;
+            _problemPath = XmlPlannerDefaultValue.ProblemPath;
 
-            _outputPath = "plan.xml";
+            _outputPath = XmlPlannerDefaultValue.OutputPath;
             _outputEncodingSource = XmlPlannerOutputEncodingSource.Problem;
             _outputEncoding = XmlPlannerDefaultValue.OutputEncoding;
-            _overwriteOutput = true;
+            _overwriteOutput = XmlPlannerDefaultValue.OverwriteOutput;
 
-            _maxTime = 1;
-            _maxPlanLength = 1;
+            _maxTime = XmlPlannerDefaultValue.MaxTime;
+            _maxPlanLength = XmlPlannerDefaultValue.MaxPlanLength;
 
             _searchAlgorithms = new XmlPlannerSearchAlgorithmSequence(XmlPlannerDefaultValue.SearchAlgorithm);
 
             _parser = new XmlParser();
             _parser.AutoCloseStreams = true;
             _translator = new Translator<string, string, string, string, string, string, string>(_parser);
-            _translator.InequalityPredicatesEnabled = false;
-            _translator.RootTypeEnabled = false;
-            _translator.RootTypeId = "object";
+            _translator.InequalityPredicatesEnabled = XmlPlannerDefaultValue.InequalitiesEnabled;
+            _translator.RootTypeEnabled = XmlPlannerDefaultValue.RootTypeEnabled;
+            _translator.RootTypeId = XmlPlannerDefaultValue.RootType;
 
             _inequalities = new XmlPlannerInequalitySet(_resources, Translator.InequalityPredicates);
         }

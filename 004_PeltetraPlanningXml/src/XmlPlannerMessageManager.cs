@@ -1,6 +1,7 @@
 using System;
 using System.Xml;
 using Peltetra.Representation;
+using Peltetra.Representation.Xml;
 using Peltetra.Translation;
 
 namespace Peltetra.Planning.Xml
@@ -28,12 +29,12 @@ namespace Peltetra.Planning.Xml
             {
                 _problemDocument = new XmlDocumentWithLineInfo(_planner.ProblemPath);
             }
-            string temp = XPathManager.Create(
-                "definition");
+            string definitionXPath = XPathManager.Create(
+                XmlElementName.Definition);
             _domainRootXPath = XPathManager.Append(
-                temp, "domain");
+                definitionXPath, XmlElementName.Domain);
             _problemRootXPath = XPathManager.Append(
-                temp, "problem");
+                definitionXPath, XmlElementName.Problem);
         }
 
         internal XmlPlannerMessageCollection Collection
@@ -80,14 +81,14 @@ namespace Peltetra.Planning.Xml
                 case MessageCode.ArgumentTypeMismatch:
                 case MessageCode.InexistentObject:
                     result = XPathManager.Append(
-                        xpath, "object", position);
+                        xpath, XmlElementName.Object, position);
                     break;
 
                 case MessageCode.FactPreconditionAlreadyPresent:
                 case MessageCode.FactPreconditionAlreadyAdded:
                 case MessageCode.InexistentPreconditionFact:
                     result = XPathManager.Append(
-                        xpath, "preconditions", "fact", position);
+                        xpath, XmlElementName.Preconditions, XmlElementName.Fact, position);
                     break;
 
                 case MessageCode.FactDeletionAlreadyPresent:
@@ -96,7 +97,7 @@ namespace Peltetra.Planning.Xml
                     MessageCode.FactDeletionWillBeAlreadyPresent:
                 case MessageCode.InexistentDeletionFact:
                     result = XPathManager.Append(
-                        xpath, "deletions", "fact", position);
+                        xpath, XmlElementName.Deletions, XmlElementName.Fact, position);
                     break;
 
                 case MessageCode.FactAdditionAlreadyRequired:
@@ -105,13 +106,13 @@ namespace Peltetra.Planning.Xml
                     MessageCode.FactAdditionWillBeAlreadyPresent:
                 case MessageCode.InexistentAdditionFact:
                     result = XPathManager.Append(
-                        xpath, "additions", "fact", position);
+                        xpath, XmlElementName.Additions, XmlElementName.Fact, position);
                     break;
 
                 case MessageCode.InitialFactAlreadyPresent:
                 case MessageCode.InexistentInitialFact:
                     result = XPathManager.Append(
-                        xpath, "initialFacts", "fact", position);
+                        xpath, XmlElementName.InitialFacts, XmlElementName.Fact, position);
                     break;
 
                 case
@@ -120,7 +121,7 @@ namespace Peltetra.Planning.Xml
                     MessageCode.UnreachableGoal:
                 case MessageCode.InexistentGoalFact:
                     result = XPathManager.Append(
-                       xpath, "goalFacts", "fact", position);
+                       xpath, XmlElementName.GoalFacts, XmlElementName.Fact, position);
                     break;
 
                 case
@@ -130,12 +131,12 @@ namespace Peltetra.Planning.Xml
                     if (source.GetType().Equals(typeof(Peltetra.Representation.Xml.XmlOperator)))
                     {
                         result = XPathManager.Append(
-                            xpath, "parameters", "object", position);
+                            xpath, XmlElementName.Parameters, XmlElementName.Object, position);
                     }
                     else
                     {
                         result = XPathManager.Append(
-                            xpath, "parameter", position);
+                            xpath, XmlElementName.Parameter, position);
                     }
                     break;
 
@@ -143,7 +144,7 @@ namespace Peltetra.Planning.Xml
                     MessageCode.VariableAlreadyDefined:
                 case MessageCode.NullVariable:
                     result = XPathManager.Append(
-                        xpath, "variables", "variable", position);
+                        xpath, XmlElementName.Variables, XmlElementName.Variable, position);
                     break;
 
                 default:
@@ -163,7 +164,7 @@ namespace Peltetra.Planning.Xml
 
             foreach (Peltetra.Translation.Message<S> message in messages)
             {
-                xpath = (((object)message.Source) as Representation.Xml.XmlLocatable).XPath;
+                xpath = (message.Source as Representation.Xml.XmlLocatable).XPath;
 
                 if (xpath.StartsWith(_domainRootXPath))
                 {

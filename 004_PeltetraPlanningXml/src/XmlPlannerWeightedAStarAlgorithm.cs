@@ -15,7 +15,7 @@ namespace Peltetra.Planning.Xml
     internal XmlPlannerWeightedAStarAlgorithm(Resources resources)
       : base(resources)
     {
-      this._heuristicWeight = 2.0f;
+      this._heuristicWeight = DefaultHeuristicWeight;
     }
 
     public override XmlPlannerSearchAlgorithmId Id
@@ -42,10 +42,10 @@ namespace Peltetra.Planning.Xml
       }
       set
       {
-        if (value < 1.0f)
+        if (value < MinimumHeuristicWeight)
         {
           throw new ArgumentOutOfRangeException("value",
-            this.Resources.GetHeuristicWeightOutOfRange(1.0f));
+            this.Resources.GetHeuristicWeightOutOfRange(MinimumHeuristicWeight));
         }
 
         this._heuristicWeight = value;
