@@ -273,12 +273,12 @@ namespace Peltetra.Planning.Xml
 
     internal String GetVariableEqualValue(String variable, int value)
     {
-      return GetMessage("VariableEqualValue", variable, (Object) value);
+      return GetMessage("VariableEqualValue", variable, value);
     }
 
     internal String GetVariableEqualValue(String variable, float value)
     {
-      return GetMessage("VariableEqualValue", variable, (Object) value);
+      return GetMessage("VariableEqualValue", variable, value);
     }
   }
 }

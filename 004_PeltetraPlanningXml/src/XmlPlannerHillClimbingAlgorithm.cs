@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using Peltetra.Searching;
 using Peltetra.Translation;
 
@@ -39,7 +38,7 @@ namespace Peltetra.Planning.Xml
                 goalVerifier,
                 successorsGenerator,
                 heuristicCalculator,
-                (IEqualityComparer<Peltetra.Core.State>)CreateStateEqualityComparer(translationResult));
+                CreateStateEqualityComparer(translationResult));
         }
     }
 }

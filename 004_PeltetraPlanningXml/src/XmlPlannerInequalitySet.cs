@@ -150,7 +150,7 @@ namespace Peltetra.Planning.Xml
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
-            return ((IEnumerable<XmlPlannerInequality>)this).GetEnumerator();
+            return GetEnumerator();
         }
 
         #endregion

@@ -94,14 +94,14 @@ namespace Peltetra.Planning.Xml
 
         internal Boolean Write()
         {
-            Boolean temp = !_planner.Canceled;
-            if (temp)
+            Boolean written = !_planner.Canceled;
+            if (written)
             {
                 using Stream outputStream = _fileManager.OpenWrite(
                     _planner.OutputPath,
                     _planner.OverwriteOutput);
-                temp = (outputStream != null) && !_planner.Canceled;
-                if (temp)
+                written = (outputStream != null) && !_planner.Canceled;
+                if (written)
                 {
                     int[] plan = GetPlan(_searcher.Result);
                     InstanceDecoder<string, string> actionDecoder =
@@ -114,15 +114,15 @@ namespace Peltetra.Planning.Xml
                     XmlPlanWriter writer = new XmlPlanWriter(
                         outputStream,
                         GetOutputEncoding());
-                    foreach (int predId in plan)
+                    foreach (int actionId in plan)
                     {
-                        action = actionDecoder.GetInstance(predId);
+                        action = actionDecoder.GetInstance(actionId);
                         writer.Write(action);
                     }
                     writer.Close();
 
                     _planner.SetNextState(currentMessages);
-                    temp = !_planner.Canceled;
+                    written = !_planner.Canceled;
                 }
                 else
                 {
@@ -133,7 +133,7 @@ namespace Peltetra.Planning.Xml
                 }
             }
 
-            return temp;
+            return written;
         }
     }
 }

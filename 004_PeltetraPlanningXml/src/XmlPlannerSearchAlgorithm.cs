@@ -269,9 +269,7 @@ namespace Peltetra.Planning.Xml
                 translationResult.ActionActivationTable
             );
 
-            IStateSuccessorsProvider<State> successorsGenerator = new StateSuccessorsProvider(translationResult.Actions, actionSelector);
-
-            return successorsGenerator;
+            return new StateSuccessorsProvider(translationResult.Actions, actionSelector);
         }
 
         /// <summary>

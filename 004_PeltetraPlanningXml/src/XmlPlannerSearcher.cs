@@ -39,8 +39,8 @@ namespace Peltetra.Planning.Xml
 
         internal Boolean Search()
         {
-            Boolean temp = !_planner.Canceled;
-            if (temp)
+            Boolean found = !_planner.Canceled;
+            if (found)
             {
                 XmlPlannerMessageCollection currentMessages =
                     _messages.Collection;
@@ -49,16 +49,16 @@ namespace Peltetra.Planning.Xml
                 ISearchAlgorithm<
                     State> searchAlgorithm;
                 int i = 0, searchAlgorithmsCount = searchAlgorithms.Count;
-                temp = false;
+                found = false;
 
                 _planner.SetNextState(currentMessages);
-                while (!_planner.Canceled && !temp && i < searchAlgorithmsCount)
+                while (!_planner.Canceled && !found && i < searchAlgorithmsCount)
                 {
                     try
                     {
                         searchAlgorithm = SelectSearchAlgorithm(searchAlgorithms[i]);
                         _result = searchAlgorithm.Search();
-                        temp = true;
+                        found = true;
                     }
                     catch (ResultNotFoundException)
                     {
@@ -69,7 +69,7 @@ namespace Peltetra.Planning.Xml
                 _planner.SetNextState(currentMessages);
             }
 
-            return temp;
+            return found;
         }
     }
 }

@@ -37,8 +37,8 @@ namespace Peltetra.Planning.Xml
 
         private Boolean OpenFiles()
         {
-            Boolean temp = !_planner.Canceled;
-            if (temp)
+            Boolean opened = !_planner.Canceled;
+            if (opened)
             {
                 string domainPath = _planner.DomainPath;
                 string problemPath = _planner.ProblemPath;
@@ -52,24 +52,24 @@ namespace Peltetra.Planning.Xml
                 {
                     _problemStream = _fileManager.OpenRead(problemPath);
                 }
-                temp = (_domainStream != null) &&
+                opened = (_domainStream != null) &&
                     (_problemStream != null) && !_planner.Canceled;
-                if (temp)
+                if (opened)
                 {
                     XmlParser parser = _planner.Parser;
                     parser.DomainStream = _domainStream;
                     parser.ProblemStream = _problemStream;
                 }
             }
-            return temp;
+            return opened;
         }
 
         internal Boolean Translate()
         {
-            Boolean temp = OpenFiles() && !_planner.Canceled;
-            if (temp)
+            Boolean translated = OpenFiles() && !_planner.Canceled;
+            if (translated)
             {
-                temp = false;
+                translated = false;
                 XmlPlannerMessageCollection currentMessages =
                     _messages.Collection;
                 _planner.SetNextState(currentMessages);
@@ -79,7 +79,7 @@ namespace Peltetra.Planning.Xml
                     _messages.AddAll(_result.Messages);
 
                     _planner.SetNextState(currentMessages);
-                    temp = !_planner.Canceled;
+                    translated = !_planner.Canceled;
                 }
                 catch (GenerationException<string,string,string,string,string,string,string> e)
                 {
@@ -118,7 +118,7 @@ namespace Peltetra.Planning.Xml
                     throw;
                 }
             }
-            return temp;
+            return translated;
         }
     }
 }
