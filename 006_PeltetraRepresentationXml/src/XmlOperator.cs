@@ -88,11 +88,11 @@ namespace Peltetra.Representation.Xml
 
 		public IEnumerable<IObject<string, string>> GetParameters()
 		{
-			string xpath = XPathManager.Append(XPath, "parameters");
+			string xpath = XPathManager.Append(XPath, XmlElementName.Parameters);
 			int index = 1;
 			foreach (InternalObjectDeclaration element in _operator.Parameters.Elements)
 			{
-				string xp = XPathManager.Append(xpath, "object", index);
+				string xp = XPathManager.Append(xpath, XmlElementName.Object, index);
 				yield return new XmlObject(xp, element);
 				index++;
 			}
@@ -100,11 +100,11 @@ namespace Peltetra.Representation.Xml
 
 		public IEnumerable<IIdentifiedInstance<string, string, string>> GetFacts()
 		{
-			string xpath = XPathManager.Append(XPath, "facts");
+			string xpath = XPathManager.Append(XPath, XmlElementName.Facts);
 			int index = 1;
 			foreach (InternalFactDeclaration element in _operator.Facts.Elements)
 			{
-				string xp = XPathManager.Append(xpath, "fact", index);
+				string xp = XPathManager.Append(xpath, XmlElementName.Fact, index);
 				yield return new XmlFactDeclaration(xp, element);
 				index++;
 			}
@@ -115,11 +115,11 @@ namespace Peltetra.Representation.Xml
 		/// </summary>
 		public IEnumerable<IIdentifiedInstance<string, string, string>> GetVariables()
 		{
-			string xpath = XPathManager.Append(XPath, "variables");
+			string xpath = XPathManager.Append(XPath, XmlElementName.Variables);
 			int index = 1;
 			foreach (InternalVariableDeclaration element in _operator.Variables.Elements)
 			{
-				string xp = XPathManager.Append(xpath, "variable", index);
+				string xp = XPathManager.Append(xpath, XmlElementName.Variable, index);
 				yield return new XmlVariableDeclaration(xp, element);
 				index++;
 			}
@@ -135,11 +135,11 @@ namespace Peltetra.Representation.Xml
 
 		public IEnumerable<IOperation<String>> GetFunctionalPreconditions()
 		{
-			string mxpath = XPathManager.Append(XPath, "functionalPreconditions");
+			string mxpath = XPathManager.Append(XPath, XmlElementName.FunctionalPreconditions);
 			int index = 1;
 			foreach (InternalOperation element in _operator.FunctionalPreconditions.Elements)
 			{
-				string xpath = XPathManager.Append(mxpath, "operation", index);
+				string xpath = XPathManager.Append(mxpath, XmlElementName.Operation, index);
 				yield return new XmlOperation(xpath, element);
 				index++;
 			}
@@ -163,11 +163,11 @@ namespace Peltetra.Representation.Xml
 
 		public IEnumerable<IOperation<String>> GetFunctionalEffects()
 		{
-			string mxpath = XPathManager.Append(XPath, "functionalEffects");
+			string mxpath = XPathManager.Append(XPath, XmlElementName.FunctionalEffects);
 			int index = 1;
 			foreach (InternalOperation element in _operator.FunctionalEffects.Elements)
 			{
-				string xpath = XPathManager.Append(mxpath, "operation", index);
+				string xpath = XPathManager.Append(mxpath, XmlElementName.Operation, index);
 				yield return new XmlOperation(xpath, element);
 				index++;
 			}

@@ -14,7 +14,7 @@ namespace Peltetra.Representation.Xml
         private readonly InternalProblem _problem;
 
         internal XmlProblem(InternalProblem problem)
-            : base(XPathManager.Append(XPathManager.Create("definition"), "problem", "name", problem.Name))
+            : base(XPathManager.Append(XPathManager.Create(XmlElementName.Definition), XmlElementName.Problem, XmlAttributeName.Name, problem.Name))
         {
             this._problem = problem;
         }
@@ -126,11 +126,11 @@ namespace Peltetra.Representation.Xml
         /// <returns>The declared objects.</returns>
         public IEnumerable<IObject<String, String>> GetObjects()
         {
-            var xPath = XPathManager.Append(this.XPath, "objects");
+            var xPath = XPathManager.Append(this.XPath, XmlElementName.Objects);
             var cnt = 1;
             foreach (var o in this._problem.Objects.Elements)
             {
-                var item = XPathManager.Append(xPath, "object", cnt);
+                var item = XPathManager.Append(xPath, XmlElementName.Object, cnt);
                 yield return new XmlObject(item, o);
                 cnt++;
             }
@@ -141,11 +141,11 @@ namespace Peltetra.Representation.Xml
         /// <returns>The declared facts.</returns>
         public IEnumerable<IIdentifiedInstance<String, String, String>> GetFacts()
         {
-            var xPath = XPathManager.Append(this.XPath, "facts");
+            var xPath = XPathManager.Append(this.XPath, XmlElementName.Facts);
             var cnt = 1;
             foreach (var f in this._problem.Facts.Elements)
             {
-                var item = XPathManager.Append(xPath, "fact", cnt);
+                var item = XPathManager.Append(xPath, XmlElementName.Fact, cnt);
                 yield return new XmlFactDeclaration(item, f);
                 cnt++;
             }
@@ -156,11 +156,11 @@ namespace Peltetra.Representation.Xml
         /// <returns>The declared variables.</returns>
         public IEnumerable<IIdentifiedInstance<String, String, String>> GetVariables()
         {
-            var xPath = XPathManager.Append(this.XPath, "variables");
+            var xPath = XPathManager.Append(this.XPath, XmlElementName.Variables);
             var cnt = 1;
             foreach (var v in this._problem.Variables.Elements)
             {
-                var item = XPathManager.Append(xPath, "variable", cnt);
+                var item = XPathManager.Append(xPath, XmlElementName.Variable, cnt);
                 yield return new XmlVariableDeclaration(item, v);
                 cnt++;
             }
@@ -182,11 +182,11 @@ namespace Peltetra.Representation.Xml
         /// <returns>The initial state variable assignments.</returns>
         public IEnumerable<IOperation<String>> GetFunctionalInitializations()
         {
-            var xPath = XPathManager.Append(this.XPath, "functionalInitializations");
+            var xPath = XPathManager.Append(this.XPath, XmlElementName.FunctionalInitializations);
             var cnt = 1;
             foreach (var f in this._problem.FunctionalInitializations.Elements)
             {
-                var item = XPathManager.Append(xPath, "operation", cnt);
+                var item = XPathManager.Append(xPath, XmlElementName.Operation, cnt);
                 yield return new XmlOperation(item, f);
                 cnt++;
             }
@@ -208,11 +208,11 @@ namespace Peltetra.Representation.Xml
         /// <returns>The assignments which have to hold finally.</returns>
         public IEnumerable<IOperation<String>> GetFunctionalGoals()
         {
-            var xPath = XPathManager.Append(this.XPath, "functionalGoals");
+            var xPath = XPathManager.Append(this.XPath, XmlElementName.FunctionalGoals);
             var cnt = 1;
             foreach (var f in this._problem.FunctionalGoals.Elements)
             {
-                var item = XPathManager.Append(xPath, "operation", cnt);
+                var item = XPathManager.Append(xPath, XmlElementName.Operation, cnt);
                 yield return new XmlOperation(item, f);
                 cnt++;
             }
@@ -228,7 +228,7 @@ namespace Peltetra.Representation.Xml
             {
                 throw new InvalidOperationException();
             }
-            return new XmlMetric(XPathManager.Append(this.XPath, "metric"), this._problem.Metric);
+            return new XmlMetric(XPathManager.Append(this.XPath, XmlElementName.Metric), this._problem.Metric);
         }
     }
 }
