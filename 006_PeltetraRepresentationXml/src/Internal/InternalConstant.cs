@@ -8,13 +8,13 @@ namespace Peltetra.Representation.Xml.Internal
   /// </summary>
   [Serializable]
   [CLSCompliant(true)]
-  [XmlType(TypeName = "constant")]
+  [XmlType(TypeName = XmlTypeName.Constant)]
   public class InternalConstant
   {
     /// <summary>
     /// Constant value
     /// </summary>
-    [XmlAttribute(AttributeName = "value", Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = "float")]
+    [XmlAttribute(AttributeName = XmlAttributeName.Value, Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = XmlDataType.Float)]
     public float Value;
   }
 }

@@ -8,19 +8,19 @@ namespace Peltetra.Representation.Xml.Internal
   /// </summary>
   [Serializable]
   [CLSCompliant(true)]
-  [XmlRoot(ElementName = "definition", IsNullable = false)]
+  [XmlRoot(ElementName = XmlElementName.Definition, IsNullable = false)]
   public class InternalDefinition
   {
     /// <summary>
     /// Domain of definition
     /// </summary>
-    [XmlElement(Type = typeof(InternalDomain), ElementName = "domain", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlElement(Type = typeof(InternalDomain), ElementName = XmlElementName.Domain, IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public InternalDomain Domain;
 
     /// <summary>
     /// Problem of definition (optional, may be null)
     /// </summary>
-    [XmlElement(Type = typeof(InternalProblem), ElementName = "problem", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlElement(Type = typeof(InternalProblem), ElementName = XmlElementName.Problem, IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public InternalProblem Problem;
   }
 }

@@ -8,40 +8,40 @@ namespace Peltetra.Representation.Xml.Internal
   /// </summary>
   [Serializable]
   [CLSCompliant(true)]
-  [XmlType(TypeName = "domain")]
+  [XmlType(TypeName = XmlTypeName.Domain)]
   public class InternalDomain
   {
     /// <summary>
     /// Domain name
     /// </summary>
-    [XmlAttribute(AttributeName = "name", Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = "string")]
+    [XmlAttribute(AttributeName = XmlAttributeName.Name, Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = XmlDataType.String)]
     public string Name;
 
     /// <summary>
     /// List of type declarations
     /// </summary>
-    [XmlElement(Type = typeof(InternalTypeDeclarationList), ElementName = "types", IsNullable = false, Form =
+    [XmlElement(Type = typeof(InternalTypeDeclarationList), ElementName = XmlElementName.Types, IsNullable = false, Form =
      System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public InternalTypeDeclarationList Types;
 
     /// <summary>
     /// List of predicates
     /// </summary>
-    [XmlElement(Type = typeof(InternalPredicateList), ElementName = "predicates", IsNullable = false, Form =
+    [XmlElement(Type = typeof(InternalPredicateList), ElementName = XmlElementName.Predicates, IsNullable = false, Form =
      System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public InternalPredicateList Predicates;
 
     /// <summary>
     /// List of functions
     /// </summary>
-    [XmlElement(Type = typeof(InternalFunctionList), ElementName = "functions", IsNullable = false, Form =
+    [XmlElement(Type = typeof(InternalFunctionList), ElementName = XmlElementName.Functions, IsNullable = false, Form =
      System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public InternalFunctionList Functions;
 
     /// <summary>
     /// List of operators
     /// </summary>
-    [XmlElement(Type = typeof(InternalOperatorList), ElementName = "operators", IsNullable = false, Form =
+    [XmlElement(Type = typeof(InternalOperatorList), ElementName = XmlElementName.Operators, IsNullable = false, Form =
      System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public InternalOperatorList Operators;
 

@@ -8,26 +8,26 @@ namespace Peltetra.Representation.Xml.Internal
   /// Internal representation of fact declaration V1.1
   /// </summary>
   [Serializable]
-  [XmlType(TypeName = "factDeclaration")]
+  [XmlType(TypeName = XmlTypeName.FactDeclaration)]
   [CLSCompliant(true)]
   public class InternalFactDeclaration
   {
     /// <summary>
     /// Predicate call (name and optional arguments)
     /// </summary>
-    [XmlAttribute(AttributeName = "predicate", Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = "string")]
+    [XmlAttribute(AttributeName = XmlAttributeName.Predicate, Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = XmlDataType.String)]
     public string Predicate;
 
     /// <summary>
     /// Name in external object mapping, or null
     /// </summary>
-    [XmlAttribute(AttributeName = "name", Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = "string")]
+    [XmlAttribute(AttributeName = XmlAttributeName.Name, Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = XmlDataType.String)]
     public string Name;
 
     /// <summary>
     /// List of object declaration (optional, may be null)
     /// </summary>
-    [XmlElement(Type = typeof(InternalNamed), ElementName = "object", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlElement(Type = typeof(InternalNamed), ElementName = XmlElementName.Object, IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public List<InternalNamed> Arguments;
 
     /// <summary>

@@ -9,13 +9,13 @@ namespace Peltetra.Representation.Xml.Internal
   /// </summary>
   [Serializable]
   [CLSCompliant(true)]
-  [XmlType(TypeName = "factDeclarationList")]
+  [XmlType(TypeName = XmlTypeName.FactDeclarationList)]
   public class InternalFactDeclarationList
   {
     /// <summary>
     /// List of elements
     /// </summary>
-    [XmlElement(Type = typeof(InternalFactDeclaration), ElementName = "fact", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlElement(Type = typeof(InternalFactDeclaration), ElementName = XmlElementName.Fact, IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public List<InternalFactDeclaration> Elements;
 
     /// <summary>

@@ -8,14 +8,14 @@ namespace Peltetra.Representation.Xml.Internal
   /// Internal representation of fact list V1.1
   /// </summary>
   [Serializable]
-  [XmlType(TypeName = "factList")]
+  [XmlType(TypeName = XmlTypeName.FactList)]
   [CLSCompliant(true)]
   public class InternalFactList
   {
     /// <summary>
     /// List of fact elements
     /// </summary>
-    [XmlElement(Type = typeof(InternalNamed), ElementName = "fact", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlElement(Type = typeof(InternalNamed), ElementName = XmlElementName.Fact, IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public List<InternalNamed> Elements;
 
     /// <summary>

@@ -9,13 +9,13 @@ namespace Peltetra.Representation.Xml.Internal
   /// </summary>
   [Serializable]
   [CLSCompliant(true)]
-  [XmlType(TypeName = "functionList")]
+  [XmlType(TypeName = XmlTypeName.FunctionList)]
   public class InternalFunctionList
   {
     /// <summary>
     /// List of functions
     /// </summary>
-    [XmlElement(Type = typeof(InternalSignature), ElementName = "function", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlElement(Type = typeof(InternalSignature), ElementName = XmlElementName.Function, IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public List<InternalSignature> Elements;
 
     /// <summary>

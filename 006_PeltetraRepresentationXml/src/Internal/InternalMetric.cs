@@ -8,19 +8,19 @@ namespace Peltetra.Representation.Xml.Internal
   /// </summary>
   [Serializable]
   [CLSCompliant(true)]
-  [XmlType(TypeName = "metric")]
+  [XmlType(TypeName = XmlTypeName.Metric)]
   public class InternalMetric
   {
     /// <summary>
     /// Metric type
     /// </summary>
-    [XmlAttribute(AttributeName = "type", Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlAttribute(AttributeName = XmlAttributeName.Type, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public InternalMetricType Type;
 
     /// <summary>
     /// Metric operand
     /// </summary>
-    [XmlElement(Type = typeof(InternalOperand), ElementName = "target", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlElement(Type = typeof(InternalOperand), ElementName = XmlElementName.Target, IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public InternalOperand Target;
 
     /// <summary>

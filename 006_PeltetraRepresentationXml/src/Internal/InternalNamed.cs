@@ -7,14 +7,14 @@ namespace Peltetra.Representation.Xml.Internal
   /// Internal representation of named element V1.1
   /// </summary>
   [Serializable]
-  [XmlType(TypeName = "named")]
+  [XmlType(TypeName = XmlTypeName.Named)]
   [CLSCompliant(true)]
   public class InternalNamed
   {
     /// <summary>
     /// Element name
     /// </summary>
-    [XmlAttribute(AttributeName = "name", Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = "string")]
+    [XmlAttribute(AttributeName = XmlAttributeName.Name, Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = XmlDataType.String)]
     public string Name;
   }
 }

@@ -8,19 +8,19 @@ namespace Peltetra.Representation.Xml.Internal
   /// </summary>
   [Serializable]
   [CLSCompliant(true)]
-  [XmlType(TypeName = "objectDeclaration")]
+  [XmlType(TypeName = XmlTypeName.ObjectDeclaration)]
   public class InternalObjectDeclaration
   {
     /// <summary>
     /// Type name
     /// </summary>
-    [XmlAttribute(AttributeName = "type", Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = "string")]
+    [XmlAttribute(AttributeName = XmlAttributeName.Type, Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = XmlDataType.String)]
     public string Type;
 
     /// <summary>
     /// Object name
     /// </summary>
-    [XmlAttribute(AttributeName = "name", Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = "string")]
+    [XmlAttribute(AttributeName = XmlAttributeName.Name, Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = XmlDataType.String)]
     public string Name;
   }
 }

@@ -9,13 +9,13 @@ namespace Peltetra.Representation.Xml.Internal
   /// </summary>
   [Serializable]
   [CLSCompliant(true)]
-  [XmlType(TypeName = "objectDeclarationList")]
+  [XmlType(TypeName = XmlTypeName.ObjectDeclarationList)]
   public class InternalObjectDeclarationList
   {
     /// <summary>
     /// List of object declarations
     /// </summary>
-    [XmlElement(Type = typeof(InternalObjectDeclaration), ElementName = "object", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlElement(Type = typeof(InternalObjectDeclaration), ElementName = XmlElementName.Object, IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public List<InternalObjectDeclaration> Elements;
 
     /// <summary>

@@ -8,25 +8,25 @@ namespace Peltetra.Representation.Xml.Internal
   /// </summary>
   [Serializable]
   [CLSCompliant(true)]
-  [XmlType(TypeName = "operand")]
+  [XmlType(TypeName = XmlTypeName.Operand)]
   public class InternalOperand
   {
     /// <summary>
     /// Variable operand, or null
     /// </summary>
-    [XmlElement(Type = typeof(InternalNamed), ElementName = "variable", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlElement(Type = typeof(InternalNamed), ElementName = XmlElementName.Variable, IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public InternalNamed Variable;
 
     /// <summary>
     /// Constant operand, op null
     /// </summary>
-    [XmlElement(Type = typeof(InternalConstant), ElementName = "constant", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlElement(Type = typeof(InternalConstant), ElementName = XmlElementName.Constant, IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public InternalConstant Constant;
 
     /// <summary>
     /// Operation, or null
     /// </summary>
-    [XmlElement(Type = typeof(InternalOperation), ElementName = "operation", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlElement(Type = typeof(InternalOperation), ElementName = XmlElementName.Operation, IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public InternalOperation Operation;
 
     /// <summary>

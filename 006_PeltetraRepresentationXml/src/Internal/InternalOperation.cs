@@ -9,19 +9,19 @@ namespace Peltetra.Representation.Xml.Internal
   /// </summary>
   [Serializable]
   [CLSCompliant(true)]
-  [XmlType(TypeName = "operation")]
+  [XmlType(TypeName = XmlTypeName.Operation)]
   public class InternalOperation
   {
     /// <summary>
     /// Operational symbol (required)
     /// </summary>
-    [XmlAttribute(AttributeName = "symbol", Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlAttribute(AttributeName = XmlAttributeName.Symbol, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public InternalOperationSymbol Symbol;
 
     /// <summary>
     /// List of operands (at least 1)
     /// </summary>
-    [XmlElement(Type = typeof(InternalOperand), ElementName = "operand", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlElement(Type = typeof(InternalOperand), ElementName = XmlElementName.Operand, IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public List<InternalOperand> Operands;
 
     /// <summary>

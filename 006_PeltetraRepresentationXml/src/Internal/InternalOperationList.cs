@@ -9,13 +9,13 @@ namespace Peltetra.Representation.Xml.Internal
   /// </summary>
   [Serializable]
   [CLSCompliant(true)]
-  [XmlType(TypeName = "operationList")]
+  [XmlType(TypeName = XmlTypeName.OperationList)]
   public class InternalOperationList
   {
     /// <summary>
     /// List of operations
     /// </summary>
-    [XmlElement(Type = typeof(InternalOperation), ElementName = "operation", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlElement(Type = typeof(InternalOperation), ElementName = XmlElementName.Operation, IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public List<InternalOperation> Elements;
 
     /// <summary>

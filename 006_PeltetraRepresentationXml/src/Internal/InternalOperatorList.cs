@@ -9,13 +9,13 @@ namespace Peltetra.Representation.Xml.Internal
   /// </summary>
   [Serializable]
   [CLSCompliant(true)]
-  [XmlType(TypeName = "operatorList")]
+  [XmlType(TypeName = XmlTypeName.OperatorList)]
   public class InternalOperatorList
   {
     /// <summary>
     /// List of operators
     /// </summary>
-    [XmlElement(Type = typeof(InternalOperator), ElementName = "operator", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlElement(Type = typeof(InternalOperator), ElementName = XmlElementName.Operator, IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public List<InternalOperator> Elements;
 
     /// <summary>

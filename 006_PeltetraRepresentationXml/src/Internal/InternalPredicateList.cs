@@ -9,13 +9,13 @@ namespace Peltetra.Representation.Xml.Internal
   /// </summary>
   [Serializable]
   [CLSCompliant(true)]
-  [XmlType(TypeName = "predicateList")]
+  [XmlType(TypeName = XmlTypeName.PredicateList)]
   public class InternalPredicateList
   {
     /// <summary>
     /// List of predicates
     /// </summary>
-    [XmlElement(Type = typeof(InternalSignature), ElementName = "predicate", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlElement(Type = typeof(InternalSignature), ElementName = XmlElementName.Predicate, IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public List<InternalSignature> Elements;
 
     /// <summary>

@@ -8,67 +8,67 @@ namespace Peltetra.Representation.Xml.Internal
   /// </summary>
   [Serializable]
   [CLSCompliant(true)]
-  [XmlType(TypeName = "problem")]
+  [XmlType(TypeName = XmlTypeName.Problem)]
   public class InternalProblem
   {
     /// <summary>
     /// Problem name
     /// </summary>
-    [XmlAttribute(AttributeName = "name", Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = "string")]
+    [XmlAttribute(AttributeName = XmlAttributeName.Name, Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = XmlDataType.String)]
     public string Name;
 
     /// <summary>
     /// Domain name
     /// </summary>
-    [XmlAttribute(AttributeName = "domain", Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = "string")]
+    [XmlAttribute(AttributeName = XmlAttributeName.Domain, Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = XmlDataType.String)]
     public string Domain;
 
     /// <summary>
     /// List of object declarations
     /// </summary>
-    [XmlElement(Type = typeof(InternalObjectDeclarationList), ElementName = "objects", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlElement(Type = typeof(InternalObjectDeclarationList), ElementName = XmlElementName.Objects, IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public InternalObjectDeclarationList Objects;
 
     /// <summary>
     /// List of facts
     /// </summary>
-    [XmlElement(Type = typeof(InternalFactDeclarationList), ElementName = "facts", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlElement(Type = typeof(InternalFactDeclarationList), ElementName = XmlElementName.Facts, IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public InternalFactDeclarationList Facts;
 
     /// <summary>
     /// List of variables
     /// </summary>
-    [XmlElement(Type = typeof(InternalVariableDeclarationList), ElementName = "variables", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlElement(Type = typeof(InternalVariableDeclarationList), ElementName = XmlElementName.Variables, IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public InternalVariableDeclarationList Variables;
 
     /// <summary>
     /// List of initial facts
     /// </summary>
-    [XmlElement(Type = typeof(InternalFactList), ElementName = "initialFacts", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlElement(Type = typeof(InternalFactList), ElementName = XmlElementName.InitialFacts, IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public InternalFactList InitialFacts;
 
     /// <summary>
     /// List of functional initializations
     /// </summary>
-    [XmlElement(Type = typeof(InternalOperationList), ElementName = "functionalInitializations", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlElement(Type = typeof(InternalOperationList), ElementName = XmlElementName.FunctionalInitializations, IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public InternalOperationList FunctionalInitializations;
 
     /// <summary>
     /// List of goal facts
     /// </summary>
-    [XmlElement(Type = typeof(InternalFactList), ElementName = "goalFacts", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlElement(Type = typeof(InternalFactList), ElementName = XmlElementName.GoalFacts, IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public InternalFactList GoalFacts;
 
     /// <summary>
     /// List of functional goals
     /// </summary>
-    [XmlElement(Type = typeof(InternalOperationList), ElementName = "functionalGoals", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlElement(Type = typeof(InternalOperationList), ElementName = XmlElementName.FunctionalGoals, IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public InternalOperationList FunctionalGoals;
 
     /// <summary>
     /// Metric (optional, may be null)
     /// </summary>
-    [XmlElement(Type = typeof(InternalMetric), ElementName = "metric", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlElement(Type = typeof(InternalMetric), ElementName = XmlElementName.Metric, IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public InternalMetric Metric;
 
     /// <summary>

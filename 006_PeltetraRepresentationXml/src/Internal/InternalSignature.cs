@@ -9,19 +9,19 @@ namespace Peltetra.Representation.Xml.Internal
   /// </summary>
   [Serializable]
   [CLSCompliant(true)]
-  [XmlType(TypeName = "signature")]
+  [XmlType(TypeName = XmlTypeName.Signature)]
   public class InternalSignature
   {
     /// <summary>
     /// Predicate or function name
     /// </summary>
-    [XmlAttribute(AttributeName = "name", Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = "string")]
+    [XmlAttribute(AttributeName = XmlAttributeName.Name, Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = XmlDataType.String)]
     public string Name;
 
     /// <summary>
     /// Optional list of parameters
     /// </summary>
-    [XmlElement(Type = typeof(InternalObjectDeclaration), ElementName = "parameter", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlElement(Type = typeof(InternalObjectDeclaration), ElementName = XmlElementName.Parameter, IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public List<InternalObjectDeclaration> Parameters;
 
     /// <summary>

@@ -8,19 +8,19 @@ namespace Peltetra.Representation.Xml.Internal
   /// </summary>
   [Serializable]
   [CLSCompliant(true)]
-  [XmlType(TypeName = "typeDeclaration")]
+  [XmlType(TypeName = XmlTypeName.TypeDeclaration)]
   public class InternalTypeDeclaration
   {
     /// <summary>
     /// Type name
     /// </summary>
-    [XmlAttribute(AttributeName = "name", Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = "string")]
+    [XmlAttribute(AttributeName = XmlAttributeName.Name, Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = XmlDataType.String)]
     public string Name;
 
     /// <summary>
     /// Parent name, o null
     /// </summary>
-    [XmlAttribute(AttributeName = "parent", Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = "string")]
+    [XmlAttribute(AttributeName = XmlAttributeName.Parent, Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = XmlDataType.String)]
     public string Parent;
   }
 }

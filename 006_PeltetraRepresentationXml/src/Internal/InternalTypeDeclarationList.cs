@@ -9,13 +9,13 @@ namespace Peltetra.Representation.Xml.Internal
   /// </summary>
   [Serializable]
   [CLSCompliant(true)]
-  [XmlType(TypeName = "typeDeclarationList")]
+  [XmlType(TypeName = XmlTypeName.TypeDeclarationList)]
   public class InternalTypeDeclarationList
   {
     /// <summary>
     /// List of type declarations
     /// </summary>
-    [XmlElement(Type = typeof(InternalTypeDeclaration), ElementName = "type", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlElement(Type = typeof(InternalTypeDeclaration), ElementName = XmlElementName.Type, IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public List<InternalTypeDeclaration> Elements;
 
     /// <summary>

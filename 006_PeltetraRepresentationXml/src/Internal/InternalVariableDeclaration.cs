@@ -9,25 +9,25 @@ namespace Peltetra.Representation.Xml.Internal
   /// </summary>
   [Serializable]
   [CLSCompliant(true)]
-  [XmlType(TypeName = "variableDeclaration")]
+  [XmlType(TypeName = XmlTypeName.VariableDeclaration)]
   public class InternalVariableDeclaration
   {
     /// <summary>
     /// Variable name
     /// </summary>
-    [XmlAttribute(AttributeName = "name", Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = "string")]
+    [XmlAttribute(AttributeName = XmlAttributeName.Name, Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = XmlDataType.String)]
     public string Name;
 
     /// <summary>
     /// FUnction name
     /// </summary>
-    [XmlAttribute(AttributeName = "function", Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = "string")]
+    [XmlAttribute(AttributeName = XmlAttributeName.Function, Form = System.Xml.Schema.XmlSchemaForm.Unqualified, DataType = XmlDataType.String)]
     public string Function;
 
     /// <summary>
     /// Function arguments (optional, may be null)
     /// </summary>
-    [XmlElement(Type = typeof(InternalNamed), ElementName = "object", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlElement(Type = typeof(InternalNamed), ElementName = XmlElementName.Object, IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public List<InternalNamed> Arguments;
 
     /// <summary>

@@ -9,13 +9,13 @@ namespace Peltetra.Representation.Xml.Internal
   /// </summary>
   [Serializable]
   [CLSCompliant(true)]
-  [XmlType(TypeName = "variableDeclarationList")]
+  [XmlType(TypeName = XmlTypeName.VariableDeclarationList)]
   public class InternalVariableDeclarationList
   {
     /// <summary>
     /// List of variable declarations
     /// </summary>
-    [XmlElement(Type = typeof(InternalVariableDeclaration), ElementName = "variable", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    [XmlElement(Type = typeof(InternalVariableDeclaration), ElementName = XmlElementName.Variable, IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public List<InternalVariableDeclaration> Elements;
 
     /// <summary>
