@@ -33,7 +33,7 @@ namespace Peltetra.Searching
 			{
 				throw new ArgumentNullException("heuristicCalculator");
 			}
-			if (beamWidth < 1)
+			if (beamWidth < BeamSearchAlgorithmValue.MinimumBeamWidth)
 			{
 				throw new ArgumentOutOfRangeException("beamWidth");
 			}
@@ -53,11 +53,11 @@ namespace Peltetra.Searching
 		{
 		}
 
-		public BeamSearchAlgorithm(IInitialStateProvider<T> initialStateProvider, IGoalStateVerifier<T> goalVerifier, IStateSuccessorsProvider<T> successorsGenerator, IStateHeuristicCostProvider<T> heuristicCalculator) : this(initialStateProvider, goalVerifier, successorsGenerator, heuristicCalculator, 2, EqualityComparer<T>.Default)
+		public BeamSearchAlgorithm(IInitialStateProvider<T> initialStateProvider, IGoalStateVerifier<T> goalVerifier, IStateSuccessorsProvider<T> successorsGenerator, IStateHeuristicCostProvider<T> heuristicCalculator) : this(initialStateProvider, goalVerifier, successorsGenerator, heuristicCalculator, BeamSearchAlgorithmValue.DefaultBeamWidth, EqualityComparer<T>.Default)
 		{
 		}
 
-		public BeamSearchAlgorithm(IInitialStateProvider<T> initialStateProvider, IGoalStateVerifier<T> goalVerifier, IStateSuccessorsProvider<T> successorsGenerator, IStateHeuristicCostProvider<T> heuristicCalculator, IEqualityComparer<T> equalityComparer) : this(initialStateProvider, goalVerifier, successorsGenerator, heuristicCalculator, 2, equalityComparer)
+		public BeamSearchAlgorithm(IInitialStateProvider<T> initialStateProvider, IGoalStateVerifier<T> goalVerifier, IStateSuccessorsProvider<T> successorsGenerator, IStateHeuristicCostProvider<T> heuristicCalculator, IEqualityComparer<T> equalityComparer) : this(initialStateProvider, goalVerifier, successorsGenerator, heuristicCalculator, BeamSearchAlgorithmValue.DefaultBeamWidth, equalityComparer)
 		{
 		}
 

@@ -10,7 +10,7 @@ namespace Peltetra.Searching
 
 		internal InternalWeightedAStarAlgorithm(IInitialStateProvider<T> initialStateProvider, IGoalStateVerifier<T> goalVerifier, IStateSuccessorsProvider<T> successorsGenerator, IStateCostProvider<T> costCalculator, IStateHeuristicCostProvider<T> heuristicCalculator, IStateParentSetter<T> parentSetter, float heuristicWeight, IEqualityComparer<T> equalityComparer) : base(initialStateProvider, goalVerifier, successorsGenerator, costCalculator, heuristicCalculator, parentSetter, equalityComparer)
 		{
-			if (heuristicWeight < 1f)
+			if (heuristicWeight < WeightedAStarAlgorithmValue.MinimumHeuristicWeight)
 			{
 				throw new ArgumentOutOfRangeException("heuristicWeight");
 			}
