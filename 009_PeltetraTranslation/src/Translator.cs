@@ -93,8 +93,8 @@ namespace Peltetra.Translation
 			_knowledgeProvider = knowledgeProvider;
 
 			_inequalityPredicates = new InequalityPredicateSet<TType, TPred>(_resources);
-			_inequalityPredicatesEnabled = false;
-			_rootTypeEnabled = false;
+			_inequalityPredicatesEnabled = TranslatorDefaultValue.InequalitiesEnabled;
+			_rootTypeEnabled = TranslatorDefaultValue.RootTypeEnabled;
 		}
 
 		public TType RootTypeId
